@@ -100,13 +100,13 @@ namespace IPPbxAdExtConfig
             switch (action)
             {
                 case ProcessAction.Check:
-                    ts.TraceInformation("IpPbxAdExt display specifiers " + (ok ? string.Empty : "not") + " registered");
+                    ts.TraceEvent(TraceEventType.Information, 0, "IpPbxAdExt display specifiers " + (ok ? string.Empty : "not") + " registered");
                     return ok;
                 case ProcessAction.Remove:
-                    ts.TraceInformation("IpPbxAdExt display specifiers removed");
+                    ts.TraceEvent(TraceEventType.Information, 0, "IpPbxAdExt display specifiers removed");
                     return true;
                 case ProcessAction.Add:
-                    ts.TraceInformation("IpPbxAdExt display specifiers " + (ok ? string.Empty : "not") + " registered");
+                    ts.TraceEvent(TraceEventType.Information, 0, "IpPbxAdExt display specifiers " + (ok ? string.Empty : "not") + " registered");
                     return ok;
             }
 
@@ -289,7 +289,7 @@ namespace IPPbxAdExtConfig
             DirectoryEntry d2 = GetChild(d, childname);
             // d2 is null when the language container lacks this child, so this line throws
             // NullReferenceException.
-            ts.TraceInformation("Object:" + d2.Path);
+            ts.TraceEvent(TraceEventType.Information, 0, "Object:" + d2.Path);
 
             List<string> propVals = GetPropertyStrings(d2, attributeName);
 
@@ -305,7 +305,7 @@ namespace IPPbxAdExtConfig
                     // actually removed are logged below.
                     if (action != ProcessAction.Remove)
                     {
-                        ts.TraceInformation("  exist:" + attributeName + "= " + s);
+                        ts.TraceEvent(TraceEventType.Information, 0, "  exist:" + attributeName + "= " + s);
                     }
 
                     exist = true;
@@ -342,7 +342,7 @@ namespace IPPbxAdExtConfig
                             // "index,{guid}" form. The same child and attribute can be visited
                             // twice without harm.
                             d2.Properties[attributeName].Remove(s);
-                            ts.TraceInformation("  removed:" + attributeName + "= " + s);
+                            ts.TraceEvent(TraceEventType.Information, 0, "  removed:" + attributeName + "= " + s);
                         }
 
                         // Committed even when nothing was removed, so every visited object is
@@ -367,7 +367,7 @@ namespace IPPbxAdExtConfig
                             // Add it if unset
                             d2.Properties[attributeName].Add(s);
                             d2.CommitChanges();
-                            ts.TraceInformation("  added: " + attributeName + "= " + s);
+                            ts.TraceEvent(TraceEventType.Information, 0, "  added: " + attributeName + "= " + s);
                             // A fresh add reports success. When the value already existed, the
                             // method falls through and returns true because exist is set.
                             return true;

@@ -61,8 +61,8 @@ namespace IpPbxFileExplorer
                     this.checkedListBoxUsers.Items.Add(user.Value);
                 }
             }
-            this.comboBoxScope.Items.Add(FileScope.FsSysGlobal.ToString());
-            this.comboBoxScope.Items.Add(FileScope.FsUser.ToString());
+            this.comboBoxScope.Items.Add(FileScope.Global.ToString());
+            this.comboBoxScope.Items.Add(FileScope.User.ToString());
             // Preselecting the first entry keeps SelectedItem non-null, which the Scope getter
             // dereferences.
             this.comboBoxScope.SelectedIndex = 0;
@@ -145,7 +145,7 @@ namespace IpPbxFileExplorer
                 return parent.FindFileScope(comboBoxScope.SelectedItem.ToString());
             }
             set {
-                // Only the two names added in the constructor, FsSysGlobal and FsUser, exist in
+                // Only the two names added in the constructor, Global and User, exist in
                 // the combo box to be matched.
                 comboBoxScope.SelectedItem=Enum.GetName(typeof(FileScope), value);
             }

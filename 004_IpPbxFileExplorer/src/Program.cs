@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Threading;
 using System.Windows.Forms;
 using IpPbxFileExplorer;
-using IpPbxCDSSharedLib;
 using System.Security;
 
 namespace IpPbxFileExplorer

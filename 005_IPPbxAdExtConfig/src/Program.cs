@@ -1,6 +1,4 @@
 using System;
-using IPPbxAdExt;
-using IPPbxAdExtRegistrar;
 
 namespace IPPbxAdExtConfig
 {
@@ -18,7 +16,7 @@ namespace IPPbxAdExtConfig
 
         static void Main(string[] args)
         {
-            IPPbxAdExtRegistrar.ProcessAction action = IPPbxAdExtRegistrar.ProcessAction.PrintStateOnly;
+            IPPbxAdExtRegistrar.ProcessAction action = IPPbxAdExtRegistrar.ProcessAction.Check;
             char argChar = '-';
             // Only the second character of the first argument is read, so "/r", "-r" and
             // "/register" all select Register. Upper case such as "/R" is rejected. With no
@@ -29,13 +27,13 @@ namespace IPPbxAdExtConfig
             switch (argChar)
             {
                 case 'r':
-                    action = IPPbxAdExtRegistrar.ProcessAction.Register;
+                    action = IPPbxAdExtRegistrar.ProcessAction.Add;
                     break;
                 case 'u':
-                    action = IPPbxAdExtRegistrar.ProcessAction.Unregister;
+                    action = IPPbxAdExtRegistrar.ProcessAction.Remove;
                     break;
                 case 'v':
-                    action = IPPbxAdExtRegistrar.ProcessAction.PrintStateOnly;
+                    action = IPPbxAdExtRegistrar.ProcessAction.Check;
                     break;
                 case '?':
                     Usage();
@@ -51,13 +49,13 @@ namespace IPPbxAdExtConfig
             // The description is printed before the prompt so the user confirms a known action.
             switch (action)
             {
-                case IPPbxAdExtRegistrar.ProcessAction.PrintStateOnly:
+                case IPPbxAdExtRegistrar.ProcessAction.Check:
                     Console.WriteLine("Show IpPbx display specifiers");
                     break;
-                case IPPbxAdExtRegistrar.ProcessAction.Unregister:
+                case IPPbxAdExtRegistrar.ProcessAction.Remove:
                     Console.WriteLine("Remove IpPbx display specifiers");
                     break;
-                case IPPbxAdExtRegistrar.ProcessAction.Register:
+                case IPPbxAdExtRegistrar.ProcessAction.Add:
                     Console.WriteLine("Add IpPbx display specifiers");
                     break;
             }

@@ -151,7 +151,8 @@ namespace DirectoryHelper.Wizzard
 
 		public void onPrevious(out int offset)
 		{
-			offset = 1;
+			// Excel and Test pages sit at sheet 1 and skipped the two directory sheets.
+			offset = importManager.ImportSource == UserImportManager.ImportSources.Directory ? 1 : 3;
 		}
 
 

@@ -145,7 +145,7 @@ namespace DirectoryHelper.Wizzard
             // Before that it returns offset 1 and clears the new-user list.
             if (nextPressed)
             {
-                offset = -1;
+                offset = 1;
                 return;
             }
             
@@ -212,14 +212,14 @@ namespace DirectoryHelper.Wizzard
                     if (importManager.ImportSource == UserImportManager.ImportSources.Test)
                     {
                         // Public numbers are written only if the Test template generates them or
-                        // the DirectoryTree template imports them. Any other source always gets
+                        // the Directory template imports them. Any other source always gets
                         // them. The internal number is written in every case.
                         if (importManager.UserGenerationTemplate.GenerateNumber == true)
                         {
                             row.Cells["PublicNumberCol"].Value = userNumbers.PublicNumber;
                         }
                     }
-                    else if (importManager.ImportSource == UserImportManager.ImportSources.DirectoryTree)
+                    else if (importManager.ImportSource == UserImportManager.ImportSources.Directory)
                     {
                         if (importManager.UserDirectoryImportTemplate.importPublicNumber == true)
                         {
@@ -240,7 +240,7 @@ namespace DirectoryHelper.Wizzard
                             row.Cells["PublicFaxNumberCol"].Value = userNumbers.PublicFaxNumber;
                         }
                     }
-                    else if (importManager.ImportSource == UserImportManager.ImportSources.DirectoryTree)
+                    else if (importManager.ImportSource == UserImportManager.ImportSources.Directory)
                     {
                         if (importManager.UserDirectoryImportTemplate.importFaxNumber == true)
                         {
