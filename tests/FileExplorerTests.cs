@@ -10,6 +10,7 @@ using Xunit;
 
 // 004: Form1's Copy and Move commands against a fresh stand-in store (seed: users 1 administrator,
 // 2 Alice Miller, 3 Bob Smith; Readme.txt and Music on hold.wav in Global, Alice greeting.wav of Alice).
+[Collection("SWConfigStore")]
 public class FileExplorerTests : IDisposable
 {
     readonly string store = Path.Combine(Path.GetTempPath(), "fe-" + Guid.NewGuid() + ".xml");
@@ -86,5 +87,12 @@ public class FileExplorerTests : IDisposable
         Assert.NotNull(Find("Alice greeting.wav", FileScope.User, 3));
         Assert.False(Listed("Alice greeting.wav", "User", "Alice Miller"));
         Assert.True(Listed("Alice greeting.wav", "User", "Bob Smith"));
+    }
+
+    [Fact]
+    public void MoveOntoItselfKeepsTheFile()
+    {
+        Run("toolStripButtonMove", d => d.SelectedUserIDs = new List<int> { 2 }, "Alice greeting.wav");
+        Assert.NotNull(Find("Alice greeting.wav", FileScope.User, 2));
     }
 }

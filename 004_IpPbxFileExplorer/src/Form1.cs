@@ -104,13 +104,15 @@ namespace IpPbxFileExplorer
                 {
                     FileListEntry file = (FileListEntry)item.Tag;
                     byte[] buffer = filesFacade.GetIpPbxFileBuffer(file);
+                    bool ontoSource = false;
                     // The users marker: one copy in scope User for each chosen user.
                     if (dialog.Scope == (FileScope)int.MaxValue)
                         foreach (int userID in dialog.SelectedUserIDs)
-                            AddFile(file, FileScope.User, userID, buffer);
+                            ontoSource |= AddFile(file, FileScope.User, userID, buffer);
                     else
-                        AddFile(file, dialog.Scope, file.UserID, buffer);
-                    if (action == "Move")
+                        ontoSource = AddFile(file, dialog.Scope, file.UserID, buffer);
+                    // A copy onto the source itself (same scope and owner) replaced it: it stays.
+                    if (action == "Move" && !ontoSource)
                     {
                         Trace.WriteLine("Delete " + file.Name + " (" + file.Scope + ")");
                         filesFacade.DeleteIpPbxFile(file);
@@ -120,11 +122,15 @@ namespace IpPbxFileExplorer
             RefreshList();
         }
 
-        private void AddFile(FileListEntry file, FileScope scope, int userID, byte[] buffer)
+        /// <summary>
+        /// Stores a copy of the file with its own attributes; true when it lands on the file itself.
+        /// </summary>
+        private bool AddFile(FileListEntry file, FileScope scope, int userID, byte[] buffer)
         {
             Trace.WriteLine("Copy " + file.Name + " to " + scope + " " + userID);
             filesFacade.AddIpPbxFile(file.Name, scope, file.Category, userID, file.Hidden, file.Private,
                 file.Description, file.SystemFile, file.ReadOnly, file.Culture, buffer, true);
+            return scope == file.Scope && userID == file.UserID;
         }
 
         private void toolStripButtonRefresh_Click(object sender, EventArgs e)
@@ -144,11 +150,11 @@ namespace IpPbxFileExplorer
             //
             // listViewFiles
             //
-            this.listViewFiles.Columns.Add("Name", 180);
-            this.listViewFiles.Columns.Add("Scope", 80);
-            this.listViewFiles.Columns.Add("Category", 120);
-            this.listViewFiles.Columns.Add("Owner", 120);
-            this.listViewFiles.Columns.Add("Size", 70, HorizontalAlignment.Right);
+            this.listViewFiles.Columns.Add("Name", 170);
+            this.listViewFiles.Columns.Add("Scope", 90);
+            this.listViewFiles.Columns.Add("Category", 170);
+            this.listViewFiles.Columns.Add("Owner", 110);
+            this.listViewFiles.Columns.Add("Size", 60, HorizontalAlignment.Right);
             this.listViewFiles.Dock = DockStyle.Fill;
             this.listViewFiles.FullRowSelect = true;
             this.listViewFiles.HideSelection = false;
@@ -185,7 +191,7 @@ namespace IpPbxFileExplorer
             //
             // Form1
             //
-            this.ClientSize = new System.Drawing.Size(600, 400);
+            this.ClientSize = new System.Drawing.Size(640, 400);
             this.Controls.Add(this.listViewFiles);
             this.Controls.Add(this.toolStrip);
             this.Name = "Form1";

@@ -110,11 +110,11 @@ namespace DirectoryHelper
             textBoxSubject.Size = new Size(388, 20);
             textBoxSubject.TabIndex = 0;
             labelTemplate.Location = new Point(12, 78);
-            labelTemplate.Size = new Size(456, 17);
+            labelTemplate.Size = new Size(456, 30);
             labelTemplate.Text = "&Text (placeholders: <UserName> <LanPhonePin> <PublicNumber> <InternalNumber>):";
             richTextBoxTemplate.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            richTextBoxTemplate.Location = new Point(12, 98);
-            richTextBoxTemplate.Size = new Size(456, 220);
+            richTextBoxTemplate.Location = new Point(12, 111);
+            richTextBoxTemplate.Size = new Size(456, 207);
             richTextBoxTemplate.TabIndex = 1;
             buttonOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             buttonOK.DialogResult = DialogResult.OK;

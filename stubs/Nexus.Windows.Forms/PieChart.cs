@@ -8,6 +8,8 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
+
 namespace Nexus.Windows.Forms
 {
     public delegate void PieChartItemEventHandler(object sender, PieChart.PieChartItemEventArgs e);
@@ -24,10 +26,10 @@ namespace Nexus.Windows.Forms
             Weight = weight; Color = color; Text = text; ToolTipText = toolTipText;
         }
 
-        public double Weight { get; private set; }
-        public Color Color { get; private set; }
-        public string Text { get; private set; }
-        public string ToolTipText { get; private set; }
+        internal double Weight { get; private set; }
+        internal Color Color { get; private set; }
+        internal string Text { get; private set; }
+        internal string ToolTipText { get; private set; }
         public object Tag { get; set; }
 
         /// <summary>How far the slice is pushed out of the pie, in pixels of the pie's plane.</summary>
@@ -44,7 +46,7 @@ namespace Nexus.Windows.Forms
 
         public class PieChartItemEventArgs : EventArgs
         {
-            public PieChartItemEventArgs(PieChartItem item) { Item = item; }
+            internal PieChartItemEventArgs(PieChartItem item) { Item = item; }
             public PieChartItem Item { get; private set; }
         }
 
@@ -185,7 +187,8 @@ namespace Nexus.Windows.Forms
             PieChartItem item = ItemAt(e.Location);
             if (item == hover) return;
             hover = item;
-            toolTip.SetToolTip(this, item == null ? null : item.ToolTipText);
+            if (item == null || string.IsNullOrEmpty(item.ToolTipText)) toolTip.Hide(this);
+            else toolTip.Show(item.ToolTipText, this, e.X + 12, e.Y + 18);
             if (textDisplayMode == TextDisplayTypes.Mouse) Invalidate();
         }
 
@@ -193,6 +196,7 @@ namespace Nexus.Windows.Forms
         {
             base.OnMouseLeave(e);
             hover = null;
+            toolTip.Hide(this);
             if (textDisplayMode == TextDisplayTypes.Mouse) Invalidate();
         }
 

@@ -341,7 +341,9 @@ namespace DirectoryHelper.ImportManager
                 // lacking objectSID makes the SecurityIdentifier constructor throw.
                 if (dirUserEntry.Properties["samAccountName"].Value != null)
                 {
-                    byte[] EntrySID = (byte[])dirUserEntry.Properties["objectSID"].Value;
+                    // Mono's directory client hands an octet string over as the string of its UTF-8 decoded bytes.
+                    object EntrySIDValue = dirUserEntry.Properties["objectSID"].Value;
+                    byte[] EntrySID = EntrySIDValue as byte[] ?? System.Text.Encoding.UTF8.GetBytes(Convert.ToString(EntrySIDValue));
                     SID = new SecurityIdentifier(EntrySID, 0);
                 }
             }

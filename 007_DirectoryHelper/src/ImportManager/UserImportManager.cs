@@ -1013,11 +1013,6 @@ namespace DirectoryHelper.ImportManager
 
                 message = "Imported succesfully";
 
-                lastSuccessfillyImported.Add(userEntryOriginal);
-                // Keeps the server-side entry with its assigned ids for the report, and the
-                // original for removal from the queue.
-                successfullImported.Add(userImportEnum.PrimaryCollection[0]);
-
                 // A mail failure here lands in the catch and deletes the user that was already
                 // fully saved.
                 if (emailNotification)
@@ -1026,6 +1021,11 @@ namespace DirectoryHelper.ImportManager
 
                     EMailConfig.SendMessage(userEntry.EMailAddr, settings.Subject, getUserWelcomeMessage(userEntry, numbers.InternalNumber, numbers.PublicNumber));
                 }
+
+                lastSuccessfillyImported.Add(userEntryOriginal);
+                // Keeps the server-side entry with its assigned ids for the report, and the
+                // original for removal from the queue.
+                successfullImported.Add(userImportEnum.PrimaryCollection[0]);
                 return true;
             }
             catch (Exception ex)
@@ -1401,9 +1401,9 @@ namespace DirectoryHelper.ImportManager
                 m_Blob = existingUsersEnum.PrimaryCollection[0].GetUserConfigData();
             }
 
-            // Empties the shared existing-users collection, so later name checks in addUser see no
-            // existing users until it is reloaded.
-            existingUsersEnum.PrimaryCollection.Clear();
+            // Reloads the shared existing-users collection, which the ID filter replaced, for the
+            // name checks in addUser.
+            existingUsersEnum.ExecuteNameFilter("%", new OrderByList());
         }
 
         public bool DefaultInitialPasswordExpiration;

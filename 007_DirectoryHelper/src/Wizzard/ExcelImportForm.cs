@@ -363,7 +363,7 @@ namespace DirectoryHelper.Wizzard
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(this, Program.sResourceManager.GetString("Message") + ex.Message, Program.sResourceManager.GetString("ErrorReadingExcelFile"));
+                    MessageBox.Show(this, Program.sResourceManager.GetString("Message") + ex.Message, Program.sResourceManager.GetString("ExcelFileReadError"));
                 }
                 finally
                 {

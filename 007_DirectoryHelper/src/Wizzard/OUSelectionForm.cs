@@ -177,7 +177,7 @@ namespace DirectoryHelper.Wizzard
                 {
                     return true;
                 }
-                else if (objectCLassCollection.Contains("container") && entry.Name.Equals("CN=Users"))
+                else if (objectCLassCollection.Contains("container") && entry.Name.Equals("CN=Users", StringComparison.OrdinalIgnoreCase))
                 {
                     return true;
                 }

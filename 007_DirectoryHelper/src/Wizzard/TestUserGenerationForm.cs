@@ -166,7 +166,7 @@ namespace DirectoryHelper.Wizzard
         }
 
         /// <summary>
-        /// A grid of nine rows; the columns are at x = 12, 165, 255, 333, 398 and 459.
+        /// A grid of nine rows; the columns are at x = 12, 165, 255, 320, 385 and 438.
         /// </summary>
         private void InitializeComponent()
         {
@@ -180,54 +180,54 @@ namespace DirectoryHelper.Wizzard
 
             Add(new Label(), 12, 0, 150, "User &name prefix:");
             this.textBoxNamePrefix = Add(new TextBox(), 165, 0, 85, "User");
-            Add(new Label(), 255, 0, 75, "first postfix:");
-            this.numericFirstPostfix = Number(333, 0, 60, 1);
-            Add(new Label(), 398, 0, 58, "users:");
-            this.numericNumberNewUsers = Number(459, 0, 74, 3);
+            Add(new Label(), 255, 0, 62, "first postfix:");
+            this.numericFirstPostfix = Number(320, 0, 60, 1);
+            Add(new Label(), 385, 0, 50, "users:");
+            this.numericNumberNewUsers = Number(438, 0, 95, 3);
             this.numericNumberNewUsers.Minimum = 1;
 
             this.checkBoxGenerateNumber = Add(new CheckBox(), 12, 1, 150, "&Public numbers, prefix:");
             this.checkBoxGenerateNumber.Checked = true;
             this.textBoxNumberPrefix = Add(new TextBox(), 165, 1, 85, "+4930123");
-            Add(new Label(), 255, 1, 75, "first postfix:");
-            this.numericFirstNumberPostFix = Number(333, 1, 60, 100);
-            Add(new Label(), 398, 1, 58, "int. prefix:");
-            this.numericInternalNumberPrefix = Number(459, 1, 74, 0);
+            Add(new Label(), 255, 1, 62, "first postfix:");
+            this.numericFirstNumberPostFix = Number(320, 1, 60, 250);
+            Add(new Label(), 385, 1, 50, "int. prefix:");
+            this.numericInternalNumberPrefix = Number(438, 1, 95, 0);
 
             this.checkBoxGenerateFaxNumber = Add(new CheckBox(), 12, 2, 150, "&Fax numbers, prefix:");
             this.textBoxFaxNumberPrefix = Add(new TextBox(), 165, 2, 85, "");
-            Add(new Label(), 255, 2, 75, "first postfix:");
-            this.textBoxFirstFaxNumberPostFix = Add(new TextBox(), 333, 2, 60, "");
-            Add(new Label(), 398, 2, 58, "int. prefix:");
-            this.numericInternalFaxNumberPrefix = Number(459, 2, 74, 0);
+            Add(new Label(), 255, 2, 62, "first postfix:");
+            this.textBoxFirstFaxNumberPostFix = Add(new TextBox(), 320, 2, 60, "");
+            Add(new Label(), 385, 2, 50, "int. prefix:");
+            this.numericInternalFaxNumberPrefix = Number(438, 2, 95, 0);
 
             this.checkBoxMobile = Add(new CheckBox(), 12, 3, 150, "&Mobile numbers, prefix:");
             this.textBoxMobilePrefix = Add(new TextBox(), 165, 3, 85, "+49170123");
-            Add(new Label(), 255, 3, 75, "first postfix:");
-            this.numericMobilePostNumber = Number(333, 3, 60, 100);
+            Add(new Label(), 255, 3, 62, "first postfix:");
+            this.numericMobilePostNumber = Number(320, 3, 60, 100);
 
             this.checkBoxEmail = Add(new CheckBox(), 12, 4, 150, "&E-mail, prefix:");
             this.textBoxEmailPrefix = Add(new TextBox(), 165, 4, 85, "user");
-            Add(new Label(), 255, 4, 75, "first postfix:");
-            this.numericEmailFirstPostfix = Number(333, 4, 60, 1);
-            Add(new Label(), 398, 4, 58, "domain:");
-            this.textBoxEmailDomain = Add(new TextBox(), 459, 4, 74, "@example.com");
+            Add(new Label(), 255, 4, 62, "first postfix:");
+            this.numericEmailFirstPostfix = Number(320, 4, 60, 1);
+            Add(new Label(), 385, 4, 50, "domain:");
+            this.textBoxEmailDomain = Add(new TextBox(), 438, 4, 95, "@example.com");
 
             this.checkBoxWindowsUser = Add(new CheckBox(), 12, 5, 150, "&Windows user, prefix:");
             this.textBoxNTNamePrefix = Add(new TextBox(), 165, 5, 85, "user");
-            Add(new Label(), 255, 5, 75, "first postfix:");
-            this.numericNTNameFirstPostfix = Number(333, 5, 60, 1);
-            Add(new Label(), 398, 5, 58, "domain:");
-            this.textBoxNTDomain = Add(new TextBox(), 459, 5, 74, Environment.UserDomainName);
+            Add(new Label(), 255, 5, 62, "first postfix:");
+            this.numericNTNameFirstPostfix = Number(320, 5, 60, 1);
+            Add(new Label(), 385, 5, 50, "domain:");
+            this.textBoxNTDomain = Add(new TextBox(), 438, 5, 95, Environment.UserDomainName);
 
-            this.checkBoxRandomAvatar = Add(new CheckBox(), 12, 6, 150, "&Random avatar, min. width:");
+            this.checkBoxRandomAvatar = Add(new CheckBox(), 12, 6, 150, "&Random avatar, width:");
             this.numericAvatarMinWidth = Number(165, 6, 85, 32);
-            Add(new Label(), 255, 6, 75, "min. height:");
-            this.numericAvatarMinHeight = Number(333, 6, 60, 32);
-            Add(new Label(), 30, 7, 132, "max. width:");
-            this.numericAvatarMaxWidth = Number(165, 7, 85, 128);
-            Add(new Label(), 255, 7, 75, "max. height:");
-            this.numericAvatarMaxHeight = Number(333, 7, 60, 128);
+            Add(new Label(), 255, 6, 62, "to:");
+            this.numericAvatarMaxWidth = Number(320, 6, 60, 128);
+            Add(new Label(), 30, 7, 132, "height:");
+            this.numericAvatarMinHeight = Number(165, 7, 85, 32);
+            Add(new Label(), 255, 7, 62, "to:");
+            this.numericAvatarMaxHeight = Number(320, 7, 60, 128);
 
             Add(new Label(), 12, 8, 150, "&Avatar file:");
             this.textBoxAvatarPath = Add(new TextBox(), 165, 8, 330, "");
@@ -245,14 +245,17 @@ namespace DirectoryHelper.Wizzard
             control.Location = new Point(x, 12 + 28 * row);
             control.Size = new Size(width, 20);
             control.TabIndex = this.Controls.Count;
-            control.Text = text;
+            if (text != null)
+            {
+                control.Text = text;
+            }
             this.Controls.Add(control);
             return control;
         }
 
         private NumericUpDown Number(int x, int row, int width, decimal value)
         {
-            NumericUpDown number = Add(new NumericUpDown(), x, row, width, "");
+            NumericUpDown number = Add(new NumericUpDown(), x, row, width, null);
             number.Maximum = 999999999;
             number.Value = value;
             return number;

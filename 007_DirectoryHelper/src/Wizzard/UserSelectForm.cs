@@ -603,6 +603,8 @@ namespace DirectoryHelper.Wizzard
             this.dataGridViewUserEdit.CellValueChanged += new DataGridViewCellEventHandler(this.dataGridViewUserEdit_CellValueChanged);
             this.dataGridViewUserEdit.CellValidating += new DataGridViewCellValidatingEventHandler(this.dataGridViewUserEdit_CellValidating);
             this.dataGridViewUserEdit.RowsAdded += new DataGridViewRowsAddedEventHandler(this.dataGridView1_RowsAdded);
+            // Mono's grid raises no RowsAdded for bound rows, so the cells are filled once binding completes.
+            this.dataGridViewUserEdit.DataBindingComplete += (s, e) => this.dataGridView1_RowsAdded(s, new DataGridViewRowsAddedEventArgs(0, this.dataGridViewUserEdit.Rows.Count));
             // 
             // valueListBindingSource
             // 

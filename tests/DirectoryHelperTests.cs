@@ -1,0 +1,163 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DirectoryHelper.ImportManager;
+using SWConfigDataClientLib;
+using SWConfigDataClientLib.Data;
+using SWConfigDataClientLib.Proxies.InternalNumbers;
+using SWConfigDataClientLib.Proxies.PublicNumbers;
+using SWConfigDataClientLib.Proxies.Users;
+using Xunit;
+
+// 007: generating test users and importing them through UserImportManager, against a fresh stand-in
+// store (seed: administrator/admin with number 200, the everyone group 1, location 1).
+public class DirectoryHelperTests : IDisposable
+{
+    readonly string store = Path.Combine(Path.GetTempPath(), "dh-" + Guid.NewGuid() + ".xml");
+    readonly LibManager lib;
+    readonly UserImportManager manager;
+
+    public DirectoryHelperTests()
+    {
+        Environment.SetEnvironmentVariable("SWCONFIG_STORE", store);
+        // The login as CreateLibManager makes it after its dialog.
+        lib = new LibManager { BaseProtocol = SProxyObject.BaseProtocol.HTTPS, WSBaseUrl = "localhost",
+            AuthenticationMode = SProxyObject.AuthenticationMode.BasicAuth, Username = "ippbx:administrator", Password = "admin" };
+        lib.GetAdminFacade().GetCurrentUserID();
+        // As Main, the test-user pages and the defaults page set them.
+        manager = new UserImportManager(lib);
+        manager.UserDirectoryImportTemplate = new UserDirectoryImportTemplate();
+        manager.UserGenerationTemplate = new UserGenerationTemplate();
+        manager.UserDefaultValues.GroupIDs = new[] { 1 };
+        manager.UserDefaultValues.DefaultLocationID = 1;
+        manager.UserDefaultValues.createInternal = true;
+        manager.ImportSource = UserImportManager.ImportSources.Test;
+        manager.emailNotification = false;
+    }
+
+    public void Dispose()
+    {
+        File.Delete(store);
+    }
+
+    // Queues count users Test001.. with the numbers +4930123250.. (internal 250..).
+    void Generate(int count, string emailPrefix = null)
+    {
+        UserGenerationTemplate template = manager.UserGenerationTemplate;
+        template.NamePrefix = "Test";
+        template.FirstPostfix = 1;
+        template.NumberNewUsers = count;
+        template.GenerateNumber = true;
+        template.FaxNumberPostFixIsEmpty = true;
+        template.NumberPrefix = "+4930123";
+        template.FirstNumberPostFix = 250;
+        template.AssignUserEmailAddress = emailPrefix != null;
+        template.UserEmailPrefix = emailPrefix;
+        template.UserEmailDomain = "@example.com";
+        template.UserEmailFirstPostfix = 1;
+        manager.clearNewUsers();
+        template.AddUsers(manager, new BackgroundWorker { WorkerReportsProgress = true });
+    }
+
+    string[] Import()
+    {
+        string message;
+        string[] result = manager.NewUserList.Cast<UserEntry>().ToList().Select(u => manager.importUser(u, out message) ? u.Name : message).ToArray();
+        manager.clearSuccessfullyImported();
+        return result;
+    }
+
+    UserEntry OnServer(string name)
+    {
+        UserEnum users = lib.GetUserEnum();
+        users.ExecuteNameFilter(name, new OrderByList());
+        return users.PrimaryCollection.Count == 1 ? users.PrimaryCollection[0] : null;
+    }
+
+    [Fact]
+    public void GeneratedTestUsersAreQueuedWithNumbersAndPins()
+    {
+        Generate(3);
+        Assert.Equal(new[] { "Test001", "Test002", "Test003" }, manager.NewUserList.Cast<UserEntry>().Select(u => u.Name));
+        for (int i = 0; i < 3; i++)
+        {
+            UserNumbers numbers = manager.getUserNumbers("Test00" + (i + 1));
+            Assert.Equal("+4930123" + (250 + i), numbers.PublicNumber);
+            Assert.Equal((250 + i).ToString(), numbers.InternalNumber);
+            Assert.Equal(numbers.InternalNumber, manager.NewUserList[i].LanPhonePin);
+        }
+    }
+
+    [Fact]
+    public void ImportedTestUsersLandOnTheServerWithTheirNumbers()
+    {
+        Generate(3);
+        Assert.Equal(new[] { "Test001", "Test002", "Test003" }, Import());
+        for (int i = 0; i < 3; i++)
+        {
+            UserEntry user = OnServer("Test00" + (i + 1));
+            InternalNumberEntry number = user.InternalNumberEntryCollection.Cast<InternalNumberEntry>().Single();
+            Assert.Equal((250 + i).ToString(), number.Number);
+            Assert.Equal("+4930123" + (250 + i), number.PublicNumberEntryCollection.Cast<PublicNumberEntry>().Single().Number);
+            Assert.Equal(number.Number, user.LanPhonePin);
+            Assert.Equal(1, user.MembershipEntryCollection.Cast<MembershipEntry>().Single().GroupID);
+        }
+        Assert.Contains("Test003", manager.GenerateReport());
+    }
+
+    [Fact]
+    public void ExistingNameIsSkipped()
+    {
+        Generate(1);
+        Import();
+        Generate(2);
+        Assert.Equal(new[] { "Test002" }, manager.NewUserList.Cast<UserEntry>().Select(u => u.Name));
+    }
+
+    [Fact]
+    public void InvalidEMailAddressFailsOnlyThatUser()
+    {
+        Generate(2, "user");
+        manager.NewUserList[0].EMailAddr = "user 1 at example.com";
+        string[] result = Import();
+        Assert.Equal("The e-mail address is not valid.", result[0]);
+        Assert.Equal("Test002", result[1]);
+        Assert.Null(OnServer("Test001"));
+        Assert.Equal("user2@example.com", OnServer("Test002").EMailAddr);
+        Assert.Equal(new[] { "Test001" }, manager.NewUserList.Cast<UserEntry>().Select(u => u.Name));
+    }
+
+    [Fact]
+    public void WrongPasswordIsRefusedAtLogin()
+    {
+        // Answers the login dialog with a wrong password, notes the refusal and then cancels it.
+        bool refused = false, answered = false;
+        Timer timer = new Timer { Interval = 100 };
+        timer.Tick += delegate
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (form.Text == "Login failed.")
+                {
+                    refused = true;
+                    form.Close();
+                }
+                else if (form.Text == "VelvodexWare Login")
+                {
+                    TextBox[] boxes = form.Controls.OfType<TextBox>().ToArray();
+                    boxes[1].Text = "administrator";
+                    boxes[2].Text = answered ? "" : "wrong";
+                    form.DialogResult = answered ? DialogResult.Cancel : DialogResult.OK;
+                    answered = true;
+                }
+            }
+        };
+        timer.Start();
+        LibManager result = UserImportManager.CreateLibManager();
+        timer.Dispose();
+        Assert.True(refused);
+        Assert.Null(result);
+    }
+}
