@@ -14,7 +14,6 @@ using Xunit;
 // 007's Excel path after the workbook step (which needs the Windows OLE DB provider): the rows as
 // ExcelImportForm hands them to UserExcelImportTemplate.AddUser, then DefaultValuesForm's AddExcelUsers
 // and the import, against a fresh stand-in store (the seed plus a second feature profile, id 6).
-[Collection("SWConfigStore")]
 public class DirectoryHelperExcelTests
 {
     static LibManager Login()

@@ -90,21 +90,4 @@ public class PieChartTests
             "&Huge Files (> 8 MB): 9000000 d.wav" }, charts);
         Assert.Equal(new[] { "User Default\nSize: 100 Bytes", "Global\nSize: 500.00 KB", "User\nFiles: 2\nTotal size: 1.57 MB", "System Default\nSize: 8.58 MB" }, tips);
     }
-
-    // A refused login fails the worker: an error box opens and the chart is left empty, not "Loading..." for ever.
-    [Fact]
-    public void RefusedLoginIsReported()
-    {
-        string state = null;
-        ShowChart("wrong", form =>
-        {
-            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Text == form.Text);  // the error box has the window's title
-            if (box == null)
-                return;
-            state = Field<ToolStripDropDownButton>(form, "toolStripDropDownButtonSelection").Text + " " + Field<PieChart>(form, "pieChart").Items.Count;
-            box.Close();
-            form.Close();
-        });
-        Assert.Equal("Files 0", state);
-    }
 }

@@ -460,13 +460,8 @@ namespace DatabaseFileChartClassLibary {
         }
 
         private void RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
-            // A failed DoWork handler (e.g. a refused login) is reported; its result is not read.
-            if (e.Error != null) {
-                this.pieChart.Items.Clear();
-                this.toolStripDropDownButtonSelection.Text = "Files";
-                MessageBox.Show(this, e.Error.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
+            // The worker's result is cast without checking e.Error first, so an exception in a
+            // DoWork handler surfaces here.
             KeyValuePair<string, List<PieEntry>> pair = (KeyValuePair<string, List<PieEntry>>) e.Result;
             this.pieChart.Items.Clear();
             foreach (PieEntry entry in pair.Value) {
