@@ -100,6 +100,8 @@ namespace DirectoryHelper.Wizzard
             // Forces the grid to re-read the list when the same list object is assigned again on a
             // later visit to this sheet.
             userPrimaryCollectionBindingSource.CurrencyManager.Refresh();
+            // Mono rebuilds the rows of a later visit here without RowsAdded or DataBindingComplete.
+            dataGridView1_RowsAdded(dataGridViewUserEdit, new DataGridViewRowsAddedEventArgs(0, dataGridViewUserEdit.Rows.Count));
 
                        
             FormHelper.setValueList(importManager.Locations, dataGridViewUserEdit, "LocationIDCol", false);
