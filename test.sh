@@ -11,4 +11,4 @@ dotnet build Backend.slnx
 export MONO_IOMAP=all
 stubs/ldap/start.sh
 trap stubs/ldap/stop.sh EXIT
-stubs/ldap/with-hosts.sh xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Debug/net48/Tests.dll "$@"
+stubs/ldap/with-hosts.sh xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Debug/net48/Tests.dll "$@"

@@ -144,7 +144,7 @@ public class DirectoryHelperTests : IDisposable
                     refused = true;
                     form.Close();
                 }
-                else if (form.Text == "VelvodexWare Login")
+                else if (form.Controls.OfType<TextBox>().Count() == 3)
                 {
                     TextBox[] boxes = form.Controls.OfType<TextBox>().ToArray();
                     boxes[1].Text = "administrator";

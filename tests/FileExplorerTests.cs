@@ -10,7 +10,6 @@ using Xunit;
 
 // 004: Form1's Copy and Move commands against a fresh stand-in store (seed: users 1 administrator,
 // 2 Alice Miller, 3 Bob Smith; Readme.txt and Music on hold.wav in Global, Alice greeting.wav of Alice).
-[Collection("SWConfigStore")]
 public class FileExplorerTests : IDisposable
 {
     readonly string store = Path.Combine(Path.GetTempPath(), "fe-" + Guid.NewGuid() + ".xml");

@@ -15,7 +15,6 @@ using Xunit;
 
 // Part 002: the slices of FormMain's commands on a store written here, read off the chart of the window
 // DatabaseFileChart.Show opens; a timer clicks the next menu command each time a chart has loaded.
-[Collection("SWConfigStore")]
 public class PieChartTests
 {
     static StoredFile Stored(string name, string category, FileScope scope, int userId, int size)

@@ -94,7 +94,7 @@ namespace DirectoryHelper.Wizzard
             this.label1.Name = "label1";
             this.label1.Size = new Size(521, 26);
             this.label1.TabIndex = 0;
-            this.label1.Text = "These users were imported into the VelvodexWare.";
+            this.label1.Text = "These users were imported into the PBX.";
             // 
             // richTextBoxReport
             // 

@@ -126,7 +126,7 @@ namespace DirectoryHelper.Wizzard
             this.label1.Name = "label1";
             this.label1.Size = new Size(521, 30);
             this.label1.TabIndex = 0;
-            this.label1.Text = "Choose where the new VelvodexWare users come from.";
+            this.label1.Text = "Choose where the new PBX users come from.";
             // 
             // radioButtonDirectory
             // 
