@@ -1,10 +1,7 @@
 using System;
 using System.ComponentModel;
-using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using DirectoryHelper.ImportManager;
-using SWConfigDataClientLib;
 using SWConfigDataClientLib.Data;
 using SWConfigDataClientLib.Proxies.InternalNumbers;
 using SWConfigDataClientLib.Proxies.Users;
@@ -16,28 +13,11 @@ using Xunit;
 // and the import, against a fresh stand-in store (the seed plus a second feature profile, id 6).
 public class DirectoryHelperExcelTests
 {
-    static LibManager Login()
-    {
-        return new LibManager { WSBaseUrl = "localhost", AuthenticationMode = SProxyObject.AuthenticationMode.BasicAuth, Username = "ippbx:administrator", Password = "admin" };
-    }
-
     // Main's manager; ExcelImportForm.onShow's template with the flags its onNext sets for the mapped columns.
     static UserImportManager Manager()
     {
-        string store = Path.Combine(Path.GetTempPath(), "xl-" + Guid.NewGuid() + ".xml");
-        XmlSerializer s = new XmlSerializer(typeof(StoreData));
-        StoreData d;
-        using (Stream seed = typeof(StoreData).Assembly.GetManifestResourceStream("seed-store.xml"))
-            d = (StoreData)s.Deserialize(seed);
-        d.Profiles.Add(new ProfileEntry { ProfileID = 6, Name = "Premium features", Kind = ProfileKind.Feature });
-        using (Stream file = File.Create(store))
-            s.Serialize(file, d);
-        Environment.SetEnvironmentVariable("SWCONFIG_STORE", store);
-
-        UserImportManager m = new UserImportManager(Login());
-        m.UserDirectoryImportTemplate = new UserDirectoryImportTemplate();
-        m.UserDefaultValues.GroupIDs = new[] { 1 };
-        m.UserDefaultValues.DefaultLocationID = m.GetAllLocations()[0].LocationID;
+        TestServer.NewStore(d => d.Profiles.Add(new ProfileEntry { ProfileID = 6, Name = "Premium features", Kind = ProfileKind.Feature }));
+        UserImportManager m = DirectoryHelper.Program.CreateImportManager(TestServer.Login());
         m.ImportSource = UserImportManager.ImportSources.Excel;
         UserExcelImportTemplate t = m.UserExcelImportTemplate = new UserExcelImportTemplate(m);
         t.EmailAddress = t.importPublicNumber = t.importInternalNumber = t.DefaultUser = t.CallPermissionProfile = t.FeatureProfile = true;
@@ -63,7 +43,7 @@ public class DirectoryHelperExcelTests
 
     static UserEntry OnServer(string name)
     {
-        UserEnum users = Login().GetUserEnum();
+        UserEnum users = TestServer.Login().GetUserEnum();
         users.ExecuteNameFilter(name, new OrderByList());
         return users.PrimaryCollection.Single();
     }

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DirectoryHelper.ImportManager;
 using DirectoryHelper.Wizzard;
-using SWConfigDataClientLib;
 using SWConfigDataClientLib.Data;
 using SWConfigDataClientLib.Proxies.InternalNumbers;
 using SWConfigDataClientLib.Proxies.PublicNumbers;
@@ -19,37 +18,20 @@ using Xunit;
 public class DirectoryHelperLdapTests : IDisposable
 {
     const string Sales = "LDAP://127.0.0.1:389/ou=Sales,dc=example,dc=test";
-    readonly string store = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
-
-    public DirectoryHelperLdapTests()
-    {
-        Environment.SetEnvironmentVariable("SWCONFIG_STORE", store);
-    }
+    readonly string store = TestServer.NewStore();
 
     public void Dispose()
     {
         File.Delete(store);
     }
 
-    static LibManager Login()
-    {
-        LibManager lm = new LibManager();
-        lm.WSBaseUrl = "localhost";
-        lm.AuthenticationMode = SProxyObject.AuthenticationMode.BasicAuth;
-        lm.Username = "ippbx:administrator";
-        lm.Password = "admin";
-        return lm;
-    }
-
     // The manager as Main and the pages leave it: options page (template flags, importPublic),
     // defaults page (no mail, three-digit internal numbers), then AddDirectoryUsers as ProgressForm runs it.
     UserImportManager Read(string path, UserNameTemplate names, bool onlyWithPhone)
     {
-        UserImportManager m = new UserImportManager(Login());
+        UserImportManager m = DirectoryHelper.Program.CreateImportManager(TestServer.Login());
         m.ImportSource = UserImportManager.ImportSources.Directory;
-        m.UserDefaultValues.GroupIDs = new[] { 1 };
-        m.UserDefaultValues.DefaultLocationID = m.GetAllLocations()[0].LocationID;
-        UserDirectoryImportTemplate t = m.UserDirectoryImportTemplate = new UserDirectoryImportTemplate();
+        UserDirectoryImportTemplate t = m.UserDirectoryImportTemplate;
         t.RootEntry = new DirectoryEntry(path);
         t.UserNameTemplate = names;
         t.importPublicNumber = t.importFaxNumber = t.importMobileNumber = t.importEmailAddress = t.importComment = t.importNTAccount = true;
@@ -104,7 +86,7 @@ public class DirectoryHelperLdapTests : IDisposable
             Assert.True(m.importUser(user, out message), message);
         }
 
-        UserEnum users = Login().GetUserEnum();
+        UserEnum users = TestServer.Login().GetUserEnum();
         users.ExecuteNameFilter("%", new OrderByList());
         UserEntry anna = users.PrimaryCollection.Cast<UserEntry>().Single(u => u.Name == "Anna Berg");
         Assert.Contains(users.PrimaryCollection.Cast<UserEntry>(), u => u.Name == "Carl Dahl");

@@ -6,20 +6,18 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using System.Xml.Serialization;
 using DirectoryHelper;
 using DirectoryHelper.ImportManager;
 using SWConfigDataClientLib;
 using SWConfigDataClientLib.Proxies.Files;
 using SWConfigDataClientLib.Proxies.Users;
-using SWConfigDataClientLib.Util;
 using Xunit;
 
 // 007 issue 8: the welcome mail and the template user of an import, against a fresh stand-in store whose
 // global configuration names the SMTP sink below as mail server (seed: 2 Alice Miller owns Alice greeting.wav).
 public class DirectoryHelperMailTests : IDisposable
 {
-    readonly string store = Path.Combine(Path.GetTempPath(), "mail-" + Guid.NewGuid() + ".xml");
+    string store;
     readonly TcpListener sink = new TcpListener(IPAddress.Loopback, 0);
     readonly List<string> mails = new List<string>();
     LibManager lib;
@@ -34,22 +32,10 @@ public class DirectoryHelperMailTests : IDisposable
     // A store whose mail server is the given port on this machine, and the manager as Program.Main sets it up.
     void Start(int port)
     {
-        XmlSerializer serializer = new XmlSerializer(typeof(StoreData));
-        StoreData data;
-        using (Stream seed = typeof(LibManager).Assembly.GetManifestResourceStream("seed-store.xml"))
-            data = (StoreData)serializer.Deserialize(seed);
-        data.GlobalConfig.MailServer = "127.0.0.1:" + port;
-        using (Stream file = File.Create(store))
-            serializer.Serialize(file, data);
-        Environment.SetEnvironmentVariable("SWCONFIG_STORE", store);
-        lib = new LibManager { WSBaseUrl = "cds", Username = "ippbx:administrator", Password = "admin" };
-        manager = new UserImportManager(lib);
-        manager.UserDirectoryImportTemplate = new UserDirectoryImportTemplate();
-        manager.UserGenerationTemplate = new UserGenerationTemplate();
-        manager.UserDefaultValues.GroupIDs = new[] { 1 };
-        manager.UserDefaultValues.DefaultLocationID = 1;
+        store = TestServer.NewStore(data => data.GlobalConfig.MailServer = "127.0.0.1:" + port);
+        lib = TestServer.Login();
+        manager = Program.CreateImportManager(lib);
         manager.UserDefaultValues.createInternal = true;
-        EMailConfig.LoadServerConfiguration(manager);
     }
 
     // The SMTP sink: accepts messages and keeps each one's envelope and data.

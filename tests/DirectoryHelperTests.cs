@@ -15,23 +15,15 @@ using Xunit;
 // store (seed: administrator/admin with number 200, the everyone group 1, location 1).
 public class DirectoryHelperTests : IDisposable
 {
-    readonly string store = Path.Combine(Path.GetTempPath(), "dh-" + Guid.NewGuid() + ".xml");
-    readonly LibManager lib;
+    readonly string store = TestServer.NewStore();
+    readonly LibManager lib = TestServer.Login();
     readonly UserImportManager manager;
 
     public DirectoryHelperTests()
     {
-        Environment.SetEnvironmentVariable("SWCONFIG_STORE", store);
-        // The login as CreateLibManager makes it after its dialog.
-        lib = new LibManager { BaseProtocol = SProxyObject.BaseProtocol.HTTPS, WSBaseUrl = "localhost",
-            AuthenticationMode = SProxyObject.AuthenticationMode.BasicAuth, Username = "ippbx:administrator", Password = "admin" };
         lib.GetAdminFacade().GetCurrentUserID();
         // As Main, the test-user pages and the defaults page set them.
-        manager = new UserImportManager(lib);
-        manager.UserDirectoryImportTemplate = new UserDirectoryImportTemplate();
-        manager.UserGenerationTemplate = new UserGenerationTemplate();
-        manager.UserDefaultValues.GroupIDs = new[] { 1 };
-        manager.UserDefaultValues.DefaultLocationID = 1;
+        manager = DirectoryHelper.Program.CreateImportManager(lib);
         manager.UserDefaultValues.createInternal = true;
         manager.ImportSource = UserImportManager.ImportSources.Test;
         manager.emailNotification = false;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using IpPbxFileExplorer;
-using SWConfigDataClientLib;
 using SWConfigDataClientLib.Proxies.Files;
 using Xunit;
 
@@ -12,14 +11,13 @@ using Xunit;
 // 2 Alice Miller, 3 Bob Smith; Readme.txt and Music on hold.wav in Global, Alice greeting.wav of Alice).
 public class FileExplorerTests : IDisposable
 {
-    readonly string store = Path.Combine(Path.GetTempPath(), "fe-" + Guid.NewGuid() + ".xml");
+    readonly string store = TestServer.NewStore();
     readonly FilesFacade files;
     readonly Form1 form;
 
     public FileExplorerTests()
     {
-        Environment.SetEnvironmentVariable("SWCONFIG_STORE", store);
-        Form1.libManager = new LibManager { WSBaseUrl = "cds", Username = "ippbx:administrator", Password = "admin" };
+        Form1.libManager = TestServer.Login();
         files = Form1.libManager.GetFilesFacade();
         form = new Form1();
         form.Show();

@@ -28,8 +28,8 @@ public class PieChartTests
         return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
     }
 
-    // Opens the chart as admin (password given) and calls tick with its window every 50 ms until it closes.
-    static void ShowChart(string password, Action<Form> tick)
+    // Opens the chart as admin and calls tick with its window every 50 ms until it closes.
+    static void ShowChart(Action<Form> tick)
     {
         int ticks = 0;
         using (Timer timer = new Timer { Interval = 50 })
@@ -43,7 +43,7 @@ public class PieChartTests
                     tick(form);
             };
             timer.Start();
-            DatabaseFileChart.Show(new LibManager { WSBaseUrl = "localhost", AuthenticationMode = SProxyObject.AuthenticationMode.BasicAuth, Username = "ippbx:admin", Password = password });
+            DatabaseFileChart.Show(new LibManager { WSBaseUrl = "localhost", AuthenticationMode = SProxyObject.AuthenticationMode.BasicAuth, Username = "ippbx:admin", Password = "pw" });
         }
     }
 
@@ -64,7 +64,7 @@ public class PieChartTests
         string[] commands = { "filesByCategory", "filesByUser", "allFiles", "mediumFiles", "largeFiles", "hugeFiles" };
         List<string> charts = new List<string>();
         List<string> tips = null;
-        ShowChart("pw", form =>
+        ShowChart(form =>
         {
             string title = Field<ToolStripDropDownButton>(form, "toolStripDropDownButtonSelection").Text;
             if (!title.StartsWith("&"))  // not loaded yet: "Files" before Load, "Loading..." while the worker runs

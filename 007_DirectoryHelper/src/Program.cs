@@ -7,6 +7,8 @@ using DirectoryHelper.Wizzard;
 using SWConfigDataClientLib;
 using SWConfigDataClientLib.Proxies;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
+
 namespace DirectoryHelper
 {
     static class Program
@@ -29,6 +31,27 @@ namespace DirectoryHelper
             if (libManager == null)
                 return;
 
+            UserImportManager importManager = CreateImportManager(libManager);
+
+            // Sheets in the order of their offsets; the source page swaps in the page of the chosen source at 1.
+            WizzardForm wizzard = new WizzardForm(importManager);
+            wizzard.Add(new SourceSelectForm(wizzard, importManager));
+            wizzard.Add(new DirectoryConnectionForm(wizzard, importManager));
+            wizzard.Add(new OUSelectionForm(wizzard, importManager));
+            wizzard.Add(new DirectoryOptionsForm(wizzard, importManager));
+            wizzard.Add(new DefaultValuesForm(wizzard, importManager));
+            wizzard.Add(new UserSelectForm(wizzard, importManager));
+            wizzard.Add(new ImportForm(wizzard, importManager));
+
+            // Modeless: the Next button carries DialogResult.OK, which would end a ShowDialog.
+            Application.Run(wizzard);
+        }
+
+        /// <summary>
+        /// The import manager with its directory and test-user templates and the defaults that no page sets.
+        /// </summary>
+        internal static UserImportManager CreateImportManager(LibManager libManager)
+        {
             UserImportManager importManager = new UserImportManager(libManager);
             importManager.UserDirectoryImportTemplate = new UserDirectoryImportTemplate();
             importManager.UserGenerationTemplate = new UserGenerationTemplate();
@@ -43,19 +66,7 @@ namespace DirectoryHelper
 
             // The defaults page shows the mail settings before the e-mail dialog was ever opened.
             EMailConfig.LoadServerConfiguration(importManager);
-
-            // Sheets in the order of their offsets; the source page swaps in the page of the chosen source at 1.
-            WizzardForm wizzard = new WizzardForm(importManager);
-            wizzard.Add(new SourceSelectForm(wizzard, importManager));
-            wizzard.Add(new DirectoryConnectionForm(wizzard, importManager));
-            wizzard.Add(new OUSelectionForm(wizzard, importManager));
-            wizzard.Add(new DirectoryOptionsForm(wizzard, importManager));
-            wizzard.Add(new DefaultValuesForm(wizzard, importManager));
-            wizzard.Add(new UserSelectForm(wizzard, importManager));
-            wizzard.Add(new ImportForm(wizzard, importManager));
-
-            // Modeless: the Next button carries DialogResult.OK, which would end a ShowDialog.
-            Application.Run(wizzard);
+            return importManager;
         }
     }
 }
