@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DirectoryHelper.ImportManager;
+using DirectoryHelper.Wizzard;
 using SWConfigDataClientLib;
 using SWConfigDataClientLib.Data;
 using SWConfigDataClientLib.Proxies.InternalNumbers;
@@ -97,6 +98,35 @@ public class DirectoryHelperTests : IDisposable
             Assert.Equal(1, user.MembershipEntryCollection.Cast<MembershipEntry>().Single().GroupID);
         }
         Assert.Contains("Test003", manager.GenerateReport());
+    }
+
+    [Fact]
+    public void DeletedRowIsNotImportedAndRenamedUserKeepsItsNumbers()
+    {
+        Generate(3);
+        using (WizzardForm w = new WizzardForm(manager))
+        {
+            UserSelectForm list = new UserSelectForm(w, manager);
+            ImportForm import = new ImportForm(w, manager);
+            w.Add(list);
+            w.Add(import);
+            w.Show();
+            DataGridView grid = (DataGridView)list.Controls.Find("dataGridViewUserEdit", true)[0];
+            grid.ClearSelection();
+            grid.Rows[1].Selected = true;
+            ((BindingNavigator)list.Controls.Find("bindingNavigator1", true)[0]).Items["bindingNavigatorDeleteItem"].PerformClick();
+            Assert.Equal("252", grid.Rows[1].Cells["InternalNumberCol"].Value);
+            grid.CurrentCell = grid.Rows[1].Cells["NameCol"];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "Tina Test";
+            grid.EndEdit();
+            ((Button)w.Controls.Find("buttonNext", true)[0]).PerformClick();
+            Assert.Equal(new[] { "Test001: Imported succesfully", "Tina Test: Imported succesfully" }, ((ListBox)import.Controls.Find("listBoxMessages", true)[0]).Items.Cast<string>());
+        }
+        Assert.Null(OnServer("Test002"));
+        Assert.Equal("250", OnServer("Test001").InternalNumberEntryCollection.Cast<InternalNumberEntry>().Single().Number);
+        Assert.Equal("252", OnServer("Tina Test").InternalNumberEntryCollection.Cast<InternalNumberEntry>().Single().Number);
+        Assert.Contains("Tina Test", manager.GenerateReport());
     }
 
     [Fact]

@@ -310,6 +310,15 @@ namespace DirectoryHelper.ImportManager
         }
 
         /// <summary>
+        /// Keeps a user's numbers and calendar access mailbox under its new name.
+        /// </summary>
+        public void renameUser(string oldName, string newName)
+        {
+            userNumbersTable[newName] = userNumbersTable[oldName];
+            calendarAccessMailboxes[newName] = calendarAccessMailboxes[oldName];
+        }
+
+        /// <summary>
         /// Returns true only when the id is found in the everyone group loaded by the constructor.
         /// </summary>
         public bool isEveryoneGroup(int GroupID)

@@ -369,13 +369,18 @@ namespace DirectoryHelper.Wizzard
 
             foreach (DataGridViewRow row in dataGridViewUserEdit.SelectedRows)
             {
-                dataGridViewUserEdit.Rows.Remove(row);
+                userPrimaryCollectionBindingSource.Remove(row.DataBoundItem);
             }
         }
 
         private void dataGridViewUserEdit_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
-
+            // The numbers and the mailbox are kept by name, so a renamed user takes them along.
+            object name = dataGridViewUserEdit.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+            if (dataGridViewUserEdit.Columns[e.ColumnIndex].Name.Equals("NameCol") && (name != null) && !name.Equals(e.FormattedValue))
+            {
+                importManager.renameUser(name.ToString(), e.FormattedValue.ToString());
+            }
         }
 
         /// <summary>
