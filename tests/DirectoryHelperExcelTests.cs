@@ -41,13 +41,6 @@ public class DirectoryHelperExcelTests
         m.UserExcelImportTemplate.AddExcelUsers(m, new BackgroundWorker { WorkerReportsProgress = true });
     }
 
-    static UserEntry OnServer(string name)
-    {
-        UserEnum users = TestServer.Login().GetUserEnum();
-        users.ExecuteNameFilter(name, new OrderByList());
-        return users.PrimaryCollection.Single();
-    }
-
     [Fact]
     public void RowsAreQueuedWithTheirValuesAndImportedToTheServer()
     {
@@ -67,12 +60,12 @@ public class DirectoryHelperExcelTests
             string message;
             Assert.True(m.importUser(user, out message), message);
         }
-        UserEntry stored = OnServer("Carla Diaz");
+        UserEntry stored = TestServer.User("Carla Diaz");
         Assert.Equal(new object[] { "carla.diaz@example.com", 1, 6 }, new object[] { stored.UserEmailAddressesEntryCollection.Single().Address, stored.ProfileID, stored.FeatureProfileID });
-        Assert.Equal(OnServer("Alice Miller").GetUserConfigData(), stored.GetUserConfigData());
+        Assert.Equal(TestServer.User("Alice Miller").GetUserConfigData(), stored.GetUserConfigData());
         InternalNumberEntry number = stored.InternalNumberEntryCollection.Single();
         Assert.Equal(new[] { "250", "+4930123250" }, new[] { number.Number, number.PublicNumberEntryCollection.Single().Number });
-        Assert.Equal(new[] { 2, 3 }, new[] { OnServer("Dan Eck").ProfileID, OnServer("Dan Eck").FeatureProfileID });
+        Assert.Equal(new[] { 2, 3 }, new[] { TestServer.User("Dan Eck").ProfileID, TestServer.User("Dan Eck").FeatureProfileID });
     }
 
     // A row with a template user used to empty the manager's list of existing users, so a later row named

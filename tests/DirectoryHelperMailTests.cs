@@ -96,13 +96,6 @@ public class DirectoryHelperMailTests : IDisposable
         return results;
     }
 
-    UserEntry User(string name)
-    {
-        UserEnum users = lib.GetUserEnum();
-        users.ExecuteNameFilter(name, new SWConfigDataClientLib.Data.OrderByList());
-        return users.PrimaryCollection.SingleOrDefault();
-    }
-
     [Fact]
     public void ImportWithNotificationSendsOneWelcomeMailPerUser()
     {
@@ -113,7 +106,7 @@ public class DirectoryHelperMailTests : IDisposable
         Assert.Equal(2, mails.Count);
         for (int i = 1; i <= 2; i++)
         {
-            UserEntry user = User("New00" + i);
+            UserEntry user = TestServer.User("New00" + i);
             string mail = mails.Single(m => m.Contains("RCPT TO:<new" + i + "@example.com>"));
             Assert.Contains("MAIL FROM:<pbx@example.com>", mail);
             Assert.Contains("Hello New00" + i + ",", mail);
@@ -133,7 +126,7 @@ public class DirectoryHelperMailTests : IDisposable
         manager.emailNotification = true;
 
         Assert.Equal(new[] { false }, Import(1, true));
-        Assert.Null(User("New001"));
+        Assert.Null(TestServer.User("New001"));
         Assert.Empty(manager.SuccessfullyImportedUserEntries);
         Assert.Equal("New001", manager.NewUserList.Single().Name);
     }
@@ -146,7 +139,7 @@ public class DirectoryHelperMailTests : IDisposable
         manager.UserDefaultValues.CopyCallRoutingsAndAnnouncements = true;
         Assert.Equal(new[] { true }, Import(1, false));
 
-        UserEntry alice = User("Alice Miller"), user = User("New001");
+        UserEntry alice = TestServer.User("Alice Miller"), user = TestServer.User("New001");
         Assert.Equal(20, user.FwdOnNoAnswerTimeout);
         Assert.Equal(alice.GetUserConfigData(), user.GetUserConfigData());
         Assert.Equal("Alice greeting.wav", user.VoiceMailFile);

@@ -62,13 +62,6 @@ public class DirectoryHelperTests : IDisposable
         return result;
     }
 
-    UserEntry OnServer(string name)
-    {
-        UserEnum users = lib.GetUserEnum();
-        users.ExecuteNameFilter(name, new OrderByList());
-        return users.PrimaryCollection.Count == 1 ? users.PrimaryCollection[0] : null;
-    }
-
     [Fact]
     public void GeneratedTestUsersAreQueuedWithNumbersAndPins()
     {
@@ -90,7 +83,7 @@ public class DirectoryHelperTests : IDisposable
         Assert.Equal(new[] { "Test001", "Test002", "Test003" }, Import());
         for (int i = 0; i < 3; i++)
         {
-            UserEntry user = OnServer("Test00" + (i + 1));
+            UserEntry user = TestServer.User("Test00" + (i + 1));
             InternalNumberEntry number = user.InternalNumberEntryCollection.Cast<InternalNumberEntry>().Single();
             Assert.Equal((250 + i).ToString(), number.Number);
             Assert.Equal("+4930123" + (250 + i), number.PublicNumberEntryCollection.Cast<PublicNumberEntry>().Single().Number);
@@ -123,9 +116,9 @@ public class DirectoryHelperTests : IDisposable
             ((Button)w.Controls.Find("buttonNext", true)[0]).PerformClick();
             Assert.Equal(new[] { "Test001: Imported succesfully", "Tina Test: Imported succesfully" }, ((ListBox)import.Controls.Find("listBoxMessages", true)[0]).Items.Cast<string>());
         }
-        Assert.Null(OnServer("Test002"));
-        Assert.Equal("250", OnServer("Test001").InternalNumberEntryCollection.Cast<InternalNumberEntry>().Single().Number);
-        Assert.Equal("252", OnServer("Tina Test").InternalNumberEntryCollection.Cast<InternalNumberEntry>().Single().Number);
+        Assert.Null(TestServer.User("Test002"));
+        Assert.Equal("250", TestServer.User("Test001").InternalNumberEntryCollection.Cast<InternalNumberEntry>().Single().Number);
+        Assert.Equal("252", TestServer.User("Tina Test").InternalNumberEntryCollection.Cast<InternalNumberEntry>().Single().Number);
         Assert.Contains("Tina Test", manager.GenerateReport());
     }
 
@@ -146,8 +139,8 @@ public class DirectoryHelperTests : IDisposable
         string[] result = Import();
         Assert.Equal("The e-mail address is not valid.", result[0]);
         Assert.Equal("Test002", result[1]);
-        Assert.Null(OnServer("Test001"));
-        Assert.Equal("user2@example.com", OnServer("Test002").EMailAddr);
+        Assert.Null(TestServer.User("Test001"));
+        Assert.Equal("user2@example.com", TestServer.User("Test002").EMailAddr);
         Assert.Equal(new[] { "Test001" }, manager.NewUserList.Cast<UserEntry>().Select(u => u.Name));
     }
 

@@ -1,7 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml.Serialization;
 using SWConfigDataClientLib;
+using SWConfigDataClientLib.Data;
+using SWConfigDataClientLib.Proxies.Users;
 using SWConfigDataClientLib.Util;
 
 // The stand-in server of a test: a store file of its own, and the seed administrator's login.
@@ -30,5 +33,13 @@ static class TestServer
     {
         return new LibManager { BaseProtocol = SProxyObject.BaseProtocol.HTTPS, WSBaseUrl = "localhost",
             AuthenticationMode = SProxyObject.AuthenticationMode.BasicAuth, Username = "ippbx:administrator", Password = "admin" };
+    }
+
+    // The user of that name as the server holds it, or null.
+    public static UserEntry User(string name)
+    {
+        UserEnum users = Login().GetUserEnum();
+        users.ExecuteNameFilter(name, new OrderByList());
+        return users.PrimaryCollection.SingleOrDefault();
     }
 }
