@@ -37,6 +37,15 @@ public class AdExtConfigTests
         return d;
     }
 
+    static DirectoryEntry Add(DirectoryEntry parent, string cn, string objectClass)
+    {
+        DirectoryEntry child = parent.Children.Add("cn=" + cn, objectClass);
+        child.Properties["objectClass"].Value = objectClass;
+        child.Properties["cn"].Value = cn;
+        child.CommitChanges();
+        return child;
+    }
+
     [Fact]
     public void CheckAddRemoveOnTheDirectory()
     {
@@ -56,6 +65,31 @@ public class AdExtConfigTests
 
         registrar.Process(IPPbxAdExtRegistrar.ProcessAction.Remove);
         Assert.Equal(seed, Snapshot());
+    }
+
+    // A language container that lacks most of the six objects: Check and Add report false instead of
+    // throwing, and Remove still cleans the complete containers.
+    [Fact]
+    public void AContainerWithoutTheObjectsIsNotRegistered()
+    {
+        IPPbxAdExtRegistrar registrar = new IPPbxAdExtRegistrar();
+        Dictionary<string, List<string>> seed = Snapshot();
+        using (DirectoryEntry specifiers = new DirectoryEntry("LDAP://127.0.0.1:389/" + Specifiers))
+        {
+            DirectoryEntry language = Add(specifiers, "40c", "container");
+            Add(language, "user-display", "displaySpecifier");
+            try
+            {
+                Assert.False(registrar.Process(IPPbxAdExtRegistrar.ProcessAction.Check));
+                Assert.False(registrar.Process(IPPbxAdExtRegistrar.ProcessAction.Add));
+                registrar.Process(IPPbxAdExtRegistrar.ProcessAction.Remove);
+                Assert.Equal(seed, Snapshot());
+            }
+            finally
+            {
+                language.DeleteTree();
+            }
+        }
     }
 
     [Theory]

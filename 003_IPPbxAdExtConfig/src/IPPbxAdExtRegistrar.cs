@@ -126,7 +126,7 @@ namespace IPPbxAdExtConfig
             try
             {
                 // Find throws DirectoryServicesCOMException when the child does not exist. That
-                // case returns null, and the caller reads d2.Path without a null test.
+                // case returns null, which the caller counts as a failed object.
                 return d.Children.Find(cn);
             }
             catch (DirectoryServicesCOMException dx)
@@ -287,8 +287,13 @@ namespace IPPbxAdExtConfig
         private bool WorkOnObject(DirectoryEntry d, string childname, string attributeName, Guid guid, ProcessAction action)
         {
             DirectoryEntry d2 = GetChild(d, childname);
-            // d2 is null when the language container lacks this child, so this line throws
-            // NullReferenceException.
+            // d2 is null when the language container lacks this child: the object fails, so
+            // Check and Add report false and Remove goes on with the next object.
+            if (d2 == null)
+            {
+                return false;
+            }
+
             ts.TraceEvent(TraceEventType.Information, 0, "Object:" + d2.Path);
 
             List<string> propVals = GetPropertyStrings(d2, attributeName);
@@ -457,9 +462,10 @@ namespace IPPbxAdExtConfig
             }
             catch (DirectoryServicesCOMException dx)
             {
-                // A directory read error gives an empty list instead of an exception. For Add this
-                // means the value is written with index 1.
+                // A directory read error is not taken for an empty attribute: it is passed on,
+                // so Add writes no duplicate value and Check reports no wrong state.
                 Console.WriteLine(dx.ToString());
+                throw;
             }
 
             return res;
