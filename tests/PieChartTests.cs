@@ -89,4 +89,36 @@ public class PieChartTests
             "&Huge Files (> 8 MB): 9000000 d.wav" }, charts);
         Assert.Equal(new[] { "User Default\nSize: 100 Bytes", "Global\nSize: 500.00 KB", "User\nFiles: 2\nTotal size: 1.57 MB", "System Default\nSize: 8.58 MB" }, tips);
     }
+
+    // A command whose server call fails shows the error and gives the drop-down its first text back
+    // instead of staying on "Loading...".
+    [Fact]
+    public void AFailedCommandIsShownAndTheDropDownIsRestored()
+    {
+        string store = TestServer.NewStore(d => d.Users.Add(new UserEntry { UserID = 99, Name = "admin", IpPbxPasswordDecrypted = "pw" }));
+        List<string> seen = new List<string>();
+        ShowChart(form =>
+        {
+            string title = Field<ToolStripDropDownButton>(form, "toolStripDropDownButtonSelection").Text;
+            Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
+            if (seen.Count == 0 && title.StartsWith("&"))
+            {
+                File.WriteAllText(store, "not a store");
+                seen.Add(title);
+                Field<ToolStripMenuItem>(form, "filesByCategoryToolStripMenuItem").PerformClick();
+            }
+            else if (message != null)
+            {
+                seen.Add(message.Text);
+                message.Close();
+            }
+            else if (seen.Count == 2)
+            {
+                seen.Add(title + " " + Field<PieChart>(form, "pieChart").Items.Count);
+                form.Close();
+            }
+        });
+        File.Delete(store);
+        Assert.Equal(new[] { "&Files by Scope", "File Storage Pie Chart - localhost", "Files 0" }, seen);
+    }
 }

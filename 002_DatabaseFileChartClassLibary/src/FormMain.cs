@@ -415,6 +415,10 @@ namespace DatabaseFileChartClassLibary {
         /// </summary>
         private void PieChart_Resize(object sender, EventArgs e) {
             PieChart chart = sender as PieChart;
+            // A minimized window leaves no client area, and a bitmap needs at least one pixel.
+            if ((chart.ClientSize.Width == 0) || (chart.ClientSize.Height == 0)) {
+                return;
+            }
             Bitmap image = new Bitmap(chart.ClientSize.Width, chart.ClientSize.Height);
             using (Graphics graphics = Graphics.FromImage(image)) {
                 using (LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(0, 0, image.Width, image.Height), Color.White, Color.LightSteelBlue, 90f)) {
@@ -422,19 +426,24 @@ namespace DatabaseFileChartClassLibary {
                 }
                 if (this.toolStripButtonGridHide.Checked) {
                     using (Pen pen = new Pen(Color.LightSkyBlue, 1f)) {
-                        // The step is Width/20, which is zero when the width is below 20. This
-                        // method is also called directly from the constructor and from the grid
-                        // toggle.
-                        for (int i = 0; i < image.Width; i += image.Width / 20) {
+                        // The step is Width/20, and at least one pixel when the width is below
+                        // 20. This method is also called directly from the constructor and from
+                        // the grid toggle.
+                        for (int i = 0; i < image.Width; i += Math.Max(1, image.Width / 20)) {
                             graphics.DrawLine(pen, i, 0, i, image.Height);
                         }
-                        for (int j = 0; j < image.Height; j += image.Height / 20) {
+                        for (int j = 0; j < image.Height; j += Math.Max(1, image.Height / 20)) {
                             graphics.DrawLine(pen, 0, j, image.Width, j);
                         }
                     }
                 }
             }
+            // The previous background is released once the new one is set.
+            Image previous = this.pieChart.BackgroundImage;
             this.pieChart.BackgroundImage = image;
+            if (previous != null) {
+                previous.Dispose();
+            }
             this.pieChart.Thickness = this.pieChart.Height / 10;
         }
 
@@ -460,8 +469,14 @@ namespace DatabaseFileChartClassLibary {
         }
 
         private void RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
-            // The worker's result is cast without checking e.Error first, so an exception in a
-            // DoWork handler surfaces here.
+            // A failed DoWork handler has no result: its error is shown, the placeholder slice is
+            // cleared and the drop-down gets its first text back.
+            if (e.Error != null) {
+                this.pieChart.Items.Clear();
+                this.toolStripDropDownButtonSelection.Text = "Files";
+                MessageBox.Show(this, e.Error.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             KeyValuePair<string, List<PieEntry>> pair = (KeyValuePair<string, List<PieEntry>>) e.Result;
             this.pieChart.Items.Clear();
             foreach (PieEntry entry in pair.Value) {
