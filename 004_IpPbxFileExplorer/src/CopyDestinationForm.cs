@@ -88,8 +88,12 @@ namespace IpPbxFileExplorer
             }
             set
             {
-                // Deselect everything
+                // Deselect and uncheck everything
                 this.checkedListBoxUsers.ClearSelected();
+                for (int i = 0; i < this.checkedListBoxUsers.Items.Count; i++)
+                {
+                    this.checkedListBoxUsers.SetItemChecked(i, false);
+                }
                 // Select ids in list
                 string selected_user_name;
                 int selected_user_id;
