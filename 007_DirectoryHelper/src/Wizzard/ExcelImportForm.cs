@@ -18,8 +18,8 @@ namespace DirectoryHelper.Wizzard
             InitializeComponent();
             this.userImportManager = ImportManager;
             this.wizzard = wizzard;
-            // A null connection means no workbook with sheets has been opened yet. It keeps Next
-            // disabled and makes the sheet handler return early.
+            // A null connection means no workbook with sheets is loaded. It keeps Next disabled
+            // and makes the sheet handler return early.
             this.m_ExcelConnection = null;
             initGridDataViewRows();
         }
@@ -146,6 +146,9 @@ namespace DirectoryHelper.Wizzard
             offset = 3;
             // ReadExcelFile only ever sets this flag, so it is cleared here before each read.
             hasEmptyUsernames = false;
+            // A Next that stopped part way left its users and flags in the template, so each read
+            // starts from a fresh one.
+            userImportManager.UserExcelImportTemplate = new UserExcelImportTemplate(userImportManager);
 
             // -1 means "not imported". ReadExcelFile reads a column only when its index is 0 or
             // more.
@@ -197,7 +200,7 @@ namespace DirectoryHelper.Wizzard
                             break;
                         case 2:
                             // The template flags are set only when the property is mapped. They
-                            // rely on the fresh template from onShow to start cleared.
+                            // rely on the fresh template from the start of onNext to start cleared.
                             userImportManager.UserExcelImportTemplate.EmailAddress = true;
                             propertyMap["email"] = sheetColumnNames.IndexOf(sheetPropertyName);
                             break;
@@ -330,6 +333,10 @@ namespace DirectoryHelper.Wizzard
             {
                 // connect to excel file
                 textBoxExcelFile.Text = openFileDialogExcelFile.FileName;
+                // The previous workbook is let go first, so Next stays disabled unless the new
+                // one has sheets, and listing them does not query them in the old file.
+                m_ExcelConnection = null;
+                wizzard.nextEnabled = false;
                 OleDbConnection conn = getConnection(textBoxExcelFile.Text);
 
                 try
@@ -337,16 +344,19 @@ namespace DirectoryHelper.Wizzard
                     conn.Open();
                     // query the excel file
                     string[] sheetNames = GetExcelSheetNames(conn);
-                    // GetExcelSheetNames returns null on failure. Any exception raised from this
-                    // block is reported by the catch below.
+                    // Any exception raised from this block, GetExcelSheetNames' included, is
+                    // reported by the catch below.
                     if (sheetNames.Length > 0)
                     {
                         comboBoxSelectedSheet.Items.Clear();
                         foreach (string element in sheetNames)
                         {
-                            // The provider reports sheets as "Sheet1$", which is shown here as
-                            // "Sheet1". The queries append the "$" again.
-                            comboBoxSelectedSheet.Items.Add(element.Substring(0, element.Length - 1)); // remove trailing '$'
+                            // The provider reports sheets as "Sheet1$", in quotes when the name has
+                            // a space ("'My Sheet$'"), and named ranges without the "$". Only sheets
+                            // are listed, as "Sheet1". The queries append the "$" again.
+                            string sheetName = element.Trim('\'');
+                            if (sheetName.EndsWith("$"))
+                                comboBoxSelectedSheet.Items.Add(sheetName.Substring(0, sheetName.Length - 1)); // remove trailing '$'
                         }
                         comboBoxSelectedSheet.Enabled = true;
                         comboBoxSelectedSheet.SelectedIndex = 0;
@@ -357,7 +367,7 @@ namespace DirectoryHelper.Wizzard
                     }
                     else
                     {
-                        // With no sheets, m_ExcelConnection keeps whatever value it had before.
+                        // With no sheets, m_ExcelConnection stays null.
                         comboBoxSelectedSheet.Enabled = false;
                     }
                 }
@@ -381,7 +391,7 @@ namespace DirectoryHelper.Wizzard
         /// </summary>
         private void comboBoxSelectedSheet_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The sheet list can change before any workbook was opened successfully.
+            // The sheet list changes while a newly picked workbook is read, before it is stored.
             if (m_ExcelConnection == null)
             {
                 return;
@@ -496,12 +506,10 @@ namespace DirectoryHelper.Wizzard
         #region Private Methods
 
         /// <summary>
-        /// access method to retrieve all defined excel sheet names - falls back with null on error
+        /// access method to retrieve all defined excel sheet names - an error reaches the caller
         /// </summary>
         private string[] GetExcelSheetNames(OleDbConnection objConn)
         {
-            // Any failure yields null rather than an exception, and the caller is expected to
-            // handle that.
             DataTable dt = null;
 
             try
@@ -523,10 +531,6 @@ namespace DirectoryHelper.Wizzard
                 }
                 return excelSheets;
             }
-            catch
-            {
-                return null;
-            }
             finally
             {
                 if (dt != null)
@@ -542,20 +546,17 @@ namespace DirectoryHelper.Wizzard
             List<string> columnNames = new List<string>();
             // "$" addresses the whole worksheet, and "]" is doubled to stay inside the brackets.
             // For example, sheet "A]B" becomes [A]]B$]. With HDR=Yes the field names are the
-            // header cells. A sheet with a header but no data row gives no row to Read and so
-            // returns an empty list.
+            // header cells. The reader knows them without a row, so a sheet with a header but no
+            // data row gives them too.
             string strQuery = string.Format("Select Top 1 * From [{0}$]", SheetName.Replace("]", "]]"));
             OleDbCommand command = new OleDbCommand(strQuery, objConn);
             OleDbDataReader dr = command.ExecuteReader();
 
-            if (dr.Read())
+            int count = dr.FieldCount;
+            for (int i = 0; i < count; i++)
             {
-                int count = dr.FieldCount;
-                for (int i = 0; i < count; i++)
-                {
-                    string column = dr.GetName(i);
-                    columnNames.Add(column);
-                }
+                string column = dr.GetName(i);
+                columnNames.Add(column);
             }
             return columnNames;
         }
@@ -631,8 +632,8 @@ namespace DirectoryHelper.Wizzard
                         // which is caught and shown by the outer catch.
                         string name = dr.GetValue(NameColIdx).ToString();
                         // A blank cell is read as DBNull, whose ToString() is "", so it counts as
-                        // empty. Reading stops at the first such row, but users from earlier rows
-                        // have already been added to the template.
+                        // empty. Reading stops at the first such row. Users from earlier rows stay
+                        // in the template until the next onNext replaces it.
                         if (string.IsNullOrEmpty(name) && !hasEmptyUsernames)
                         {
                             hasEmptyUsernames = true;
