@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.DirectoryServices;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -120,6 +122,117 @@ public class DirectoryHelperTests : IDisposable
         Assert.Equal("250", TestServer.User("Test001").InternalNumberEntryCollection.Cast<InternalNumberEntry>().Single().Number);
         Assert.Equal("252", TestServer.User("Tina Test").InternalNumberEntryCollection.Cast<InternalNumberEntry>().Single().Number);
         Assert.Contains("Tina Test", manager.GenerateReport());
+    }
+
+    static Control Page(WizzardForm w)
+    {
+        return w.Controls.Find("panelSheets", true)[0].Controls[0];
+    }
+
+    static void Click(WizzardForm w, string button)
+    {
+        ((Button)w.Controls.Find(button, true)[0]).PerformClick();
+    }
+
+    // Closes each message box as it opens and notes its caption.
+    static Timer CloseMessageBoxes(List<string> captions)
+    {
+        Timer timer = new Timer { Interval = 100 };
+        timer.Tick += delegate
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+            {
+                captions.Add(form.Text);
+                form.Close();
+            }
+        };
+        timer.Start();
+        return timer;
+    }
+
+    [Fact]
+    public void DefaultsPageStaysWhenTheDigitsAreMissingOrTheDirectoryCannotBeRead()
+    {
+        manager.ImportSource = UserImportManager.ImportSources.Directory;
+        manager.UserDirectoryImportTemplate.importPublicNumber = true;
+        manager.UserDirectoryImportTemplate.RootEntry = new DirectoryEntry("LDAP://127.0.0.1:1/dc=example,dc=test");
+        List<string> captions = new List<string>();
+        using (Timer timer = CloseMessageBoxes(captions))
+        using (WizzardForm w = new WizzardForm(manager))
+        {
+            DefaultValuesForm defaults = new DefaultValuesForm(w, manager);
+            w.Add(defaults);
+            w.Add(new UserSelectForm(w, manager));
+            w.Show();
+            TextBox digits = (TextBox)defaults.Controls.Find("textBoxDigists", true)[0];
+            digits.Text = "";
+            Click(w, "buttonNext");
+            Assert.Same(defaults, Page(w));
+            digits.Text = "3";
+            Click(w, "buttonNext");
+            Assert.Same(defaults, Page(w));
+            Assert.Equal(Cursors.Default, w.Cursor);
+        }
+        Assert.Equal(new[] { "User Import Error", "Reading the directory" }, captions);
+    }
+
+    [Fact]
+    public void RefusedImportKeepsTheListPageAndBackThenDropsTheList()
+    {
+        Generate(3);
+        List<string> captions = new List<string>();
+        using (Timer timer = CloseMessageBoxes(captions))
+        using (WizzardForm w = new WizzardForm(manager))
+        {
+            DefaultValuesForm defaults = new DefaultValuesForm(w, manager);
+            UserSelectForm list = new UserSelectForm(w, manager);
+            w.Add(defaults);
+            w.Add(list);
+            w.Add(new ImportForm(w, manager));
+            w.Show();
+            Click(w, "buttonNext");
+            Assert.Same(list, Page(w));
+            ((DataGridView)list.Controls.Find("dataGridViewUserEdit", true)[0]).Rows[0].Cells["InternalNumberCol"].Value = "";
+            Click(w, "buttonNext");
+            w.Next();
+            Assert.Same(list, Page(w));
+            Click(w, "buttonBack");
+            Assert.Same(defaults, Page(w));
+        }
+        Assert.Equal(new[] { "User Import Error", "User Import Error" }, captions);
+        Assert.Empty(manager.NewUserList);
+        Assert.Null(TestServer.User("Test001"));
+    }
+
+    [Fact]
+    public void NextInAModalWizardGoesToTheNextPage()
+    {
+        Control page = null;
+        DialogResult result;
+        using (WizzardForm w = new WizzardForm(manager))
+        {
+            DirectoryConnectionForm connection = new DirectoryConnectionForm(w, manager);
+            w.Add(new SourceSelectForm(w, manager));
+            w.Add(connection);
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    if (Page(w) == connection)
+                    {
+                        page = connection;
+                        timer.Stop();
+                        Click(w, "buttonCancel");
+                    }
+                    else
+                        Click(w, "buttonNext");
+                };
+                timer.Start();
+                result = w.ShowDialog();
+            }
+        }
+        Assert.NotNull(page);
+        Assert.Equal(DialogResult.Cancel, result);
     }
 
     [Fact]

@@ -43,7 +43,6 @@ namespace DirectoryHelper
             wizzard.Add(new UserSelectForm(wizzard, importManager));
             wizzard.Add(new ImportForm(wizzard, importManager));
 
-            // Modeless: the Next button carries DialogResult.OK, which would end a ShowDialog.
             Application.Run(wizzard);
         }
 

@@ -169,9 +169,14 @@ namespace DirectoryHelper.Wizzard
             // box on a disabled panel still stores 0 digits.
             if (checkBoxCreateInternalNumbers.Checked && checkBoxCreateInternalNumbers.Enabled)
             {
-                // MaxLength 2 allows "0" to "99"; Int32.Parse throws FormatException on empty or
-                // non-digit text.
-                importManager.UserDefaultValues.DigitsOfInternalNumber = Int32.Parse(textBoxDigists.Text);
+                // MaxLength 2 allows "0" to "99"; empty or non-digit text keeps the user on this
+                // page.
+                if (!Int32.TryParse(textBoxDigists.Text, out importManager.UserDefaultValues.DigitsOfInternalNumber))
+                {
+                    MessageBox.Show("Please enter the number of digits.", "User Import Error");
+                    wizzard.SetCursor(oldCursor);
+                    return false;
+                }
 
             }
             else
@@ -181,7 +186,12 @@ namespace DirectoryHelper.Wizzard
 
             if (checkBoxCreateInternalFaxNumbers.Checked && checkBoxCreateInternalFaxNumbers.Enabled)
             {
-                importManager.UserDefaultValues.DigitsOfInternalFaxNumber = Int32.Parse(textBoxFaxDigits.Text);
+                if (!Int32.TryParse(textBoxFaxDigits.Text, out importManager.UserDefaultValues.DigitsOfInternalFaxNumber))
+                {
+                    MessageBox.Show("Please enter the number of digits.", "User Import Error");
+                    wizzard.SetCursor(oldCursor);
+                    return false;
+                }
             }
             else
             {
@@ -244,8 +254,8 @@ namespace DirectoryHelper.Wizzard
 
 
 			wizzard.SetCursor(oldCursor);
-			// Always advances one sheet, whatever the import outcome.
-			return true;
+			// Advances one sheet unless the read failed; the progress dialog showed the error.
+			return m_ProgressForm.DialogResult != DialogResult.Abort;
 		}
 
 		public void onCancel()
@@ -380,6 +390,7 @@ namespace DirectoryHelper.Wizzard
 		{
 			EMailConfig emailConfigForm = new EMailConfig(importManager, wizzard.WizardIcon);
 			emailConfigForm.ShowDialog(this);
+			emailConfigForm.Dispose();
 			// Refreshed whatever the dialog returned.
 			labelEmailConfig.Text = EMailConfig.GetConfigString();
 		}
@@ -415,6 +426,7 @@ namespace DirectoryHelper.Wizzard
 				textBoxDefaultUserName.Text = form.SelectedUserName;
 				importManager.SetDefaultUser(form.SelectedUserID);
 			}
+			form.Dispose();
 
             // Runs whether or not the dialog was confirmed, so any template user resets both
             // profile combos to its own profiles, overriding manual choices.

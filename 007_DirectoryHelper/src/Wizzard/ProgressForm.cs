@@ -122,11 +122,17 @@ namespace DirectoryHelper.Wizzard
         /// Method is called, when the operation is completed and closes the form.
         /// </summary>
         /// <param name="sender">Variable is not used.</param>
-        /// <param name="e">Variable is not used.</param>
+        /// <param name="e">Carries the error of a run that threw.</param>
         private void backgroundWorkerTestUserGeneration_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Raised on the UI thread once DoWork returns, whether or not it threw. Since
-            // ControlBox is off, this is the only place the window closes.
+            // ControlBox is off, this is the only place the window closes. A run that threw shows
+            // its error and ends the dialog with Abort.
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message, Text);
+                DialogResult = DialogResult.Abort;
+            }
             Close();
         }
         

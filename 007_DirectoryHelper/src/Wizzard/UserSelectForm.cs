@@ -21,8 +21,8 @@ namespace DirectoryHelper.Wizzard
         private IWizzard wizzard;
         private UserImportManager importManager;
         /// <summary>
-        /// Set by onNext and never reset in this class, so it stays true for the life of the form,
-        /// even when the internal-number check refuses the import.
+        /// Set by onNext once the internal-number check accepts the import, and never reset in
+        /// this class, so it stays true for the life of the form.
         /// </summary>
         private bool nextPressed = false;
 
@@ -166,11 +166,15 @@ namespace DirectoryHelper.Wizzard
         {
             wizzard.nextText = null;
             offset = 1; //next sheetform
-            nextPressed = true;
 
             // Runs on every Import press. A false return keeps the user on this sheet with the
-            // edited numbers already written back.
-            return GetNumberChanges();
+            // edited numbers already written back, and does not count as pressed.
+            if (!GetNumberChanges())
+            {
+                return false;
+            }
+            nextPressed = true;
+            return true;
         }
 
         /// <summary>
@@ -342,9 +346,9 @@ namespace DirectoryHelper.Wizzard
                 }
                 else
                 {
-                    // A filled cell turns white again; its "Field is required" tooltip is left as
-                    // it was.
+                    // A filled cell turns white again and loses its "Field is required" tooltip.
                     cell.Style.BackColor = Color.White;
+                    cell.ToolTipText = "";
                 }
             }
         }

@@ -98,7 +98,7 @@ namespace DirectoryHelper.Wizzard
             // 
             resources.ApplyResources(this.buttonNext, "buttonNext");
             this.buttonNext.BackColor = System.Drawing.SystemColors.Control;
-            this.buttonNext.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.buttonNext.DialogResult = System.Windows.Forms.DialogResult.None;
             this.buttonNext.Name = "buttonNext";
             this.buttonNext.UseVisualStyleBackColor = true;
             this.buttonNext.Click += new System.EventHandler(this.buttonNext_Click);

@@ -293,11 +293,14 @@ namespace  DirectoryHelper.Wizzard
             if (sheets.Count > SheetIdx + 1)
             {
                 int nOffset;
-                GetSheet(SheetIdx).onNext(out nOffset);
-                GetSheet(SheetIdx).onHide();
-                SheetIdx += nOffset;
-                showSheet(SheetIdx);
-                buttonNext.Select();
+                // If onNext returns false, the wizard stays on the current page.
+                if (GetSheet(SheetIdx).onNext(out nOffset))
+                {
+                    GetSheet(SheetIdx).onHide();
+                    SheetIdx += nOffset;
+                    showSheet(SheetIdx);
+                    buttonNext.Select();
+                }
             }
         }
 
