@@ -159,10 +159,11 @@ public class DirectoryHelperTests : IDisposable
         List<string> captions = new List<string>();
         using (Timer timer = CloseMessageBoxes(captions))
         using (WizzardForm w = new WizzardForm(manager))
+        using (UserSelectForm list = new UserSelectForm(w, manager))
         {
             DefaultValuesForm defaults = new DefaultValuesForm(w, manager);
             w.Add(defaults);
-            w.Add(new UserSelectForm(w, manager));
+            w.Add(list);
             w.Show();
             TextBox digits = (TextBox)defaults.Controls.Find("textBoxDigists", true)[0];
             digits.Text = "";
