@@ -27,7 +27,7 @@ public class DirectoryHelperLdapTests : IDisposable
 
     // The manager as Main and the pages leave it: options page (template flags, importPublic),
     // defaults page (no mail, three-digit internal numbers), then AddDirectoryUsers as ProgressForm runs it.
-    UserImportManager Read(string path, UserNameTemplate names, bool onlyWithPhone)
+    UserImportManager Read(string path, UserNameTemplate names, bool onlyWithPhone, bool phone = true)
     {
         UserImportManager m = DirectoryHelper.Program.CreateImportManager(TestServer.Login());
         m.ImportSource = UserImportManager.ImportSources.Directory;
@@ -35,6 +35,7 @@ public class DirectoryHelperLdapTests : IDisposable
         t.RootEntry = new DirectoryEntry(path);
         t.UserNameTemplate = names;
         t.importPublicNumber = t.importFaxNumber = t.importMobileNumber = t.importEmailAddress = t.importComment = t.importNTAccount = true;
+        t.importPublicNumber = phone;
         m.ImportOnlyUsersWithPhoneNumber = onlyWithPhone;
         m.UserDefaultValues.importPublic = t.importPublicNumber;
         m.UserDefaultValues.createInternal = true;
@@ -68,6 +69,15 @@ public class DirectoryHelperLdapTests : IDisposable
         Assert.Equal("101", n.InternalNumber);
         Assert.Equal("+49305550199", n.PublicFaxNumber);
         Assert.Equal("", m.getUserNumbers("Dahl, Carl").PublicNumber);
+    }
+
+    // Without the phone number no user got a public number: the number code used to switch the
+    // setting on for the rest of the import, so Anna Berg's fax number came in as public.
+    [Fact]
+    public void WithoutThePhoneNumberNoPublicNumberIsTaken()
+    {
+        UserNumbers n = Read(Sales, UserNameTemplate.CN, false, false).getUserNumbers("Anna Berg");
+        Assert.Equal(new[] { "", "", "", "199" }, new[] { n.PublicNumber, n.InternalNumber, n.PublicFaxNumber, n.InternalFaxNumber });
     }
 
     [Fact]

@@ -71,6 +71,9 @@ namespace DirectoryHelper.ImportManager
                 inNumberFormat = "d5";
             }
 
+            // The generated numbers are public numbers; no page sets this for test users.
+            importManager.UserDefaultValues.importPublic = true;
+
             for (int i = 0; i < NumberNewUsers; i++)
             {
                 string NumberFormat = "{0}{1:" + inNumberFormat + "}";

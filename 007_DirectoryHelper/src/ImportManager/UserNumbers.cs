@@ -5,8 +5,8 @@ using SWConfigDataClientLib.Proxies.PublicNumbers;
 namespace DirectoryHelper.ImportManager
 {
     /// <summary>
-    /// Defaults shared across one import. importPublic and the digit counts are changed while
-    /// numbers are processed.
+    /// Defaults shared across one import. Generating test users sets importPublic and the digit
+    /// counts.
     /// </summary>
     public class UserDefaultValues
     {   
@@ -42,6 +42,7 @@ namespace DirectoryHelper.ImportManager
 
         public UserNumbers(UserImportManager userImportManager, PublicNumberEnum publicNumberEnum, LocationEntry location, string UserName, string FoundNumber, string FoundFaxNumber, UserDefaultValues userDefaultValues)
         {
+            this.UserName = UserName;
             ProcessNumber(userImportManager, publicNumberEnum, location, UserName, FoundNumber, userDefaultValues, false);
             ProcessNumber(userImportManager, publicNumberEnum, location, UserName, FoundFaxNumber, userDefaultValues, true);
         }
@@ -157,9 +158,6 @@ namespace DirectoryHelper.ImportManager
                 this.InternalNumber = InternalNumber;
 
             }
-            // importPublic is forced true after each call. So a false setting suppresses only the
-            // first number processed, the voice number, and never later ones.
-            userDefaultValues.importPublic = true;
 
         }
 
@@ -174,7 +172,6 @@ namespace DirectoryHelper.ImportManager
             if (internalNum.Length >= digitsOfInternalNumber && digitsOfInternalNumber != 0)
             {
                 internalNum = internalNum.Substring(internalNum.Length - digitsOfInternalNumber);
-                userDefaultValues.importPublic = true;
             }
             else
             {
