@@ -646,6 +646,7 @@ namespace DirectoryHelper.ImportManager
                         userEntry.ExchangeMailbox = strUm;
                         userEntry.ExchangeMailboxID = strUmID;
                     }
+                    GetuserFacade.FreeForReuse();
 
                     // Records the mailbox for later calendar access; the flag is true only when
                     // the server resolved a mailbox id, otherwise the raw input name is kept.
@@ -739,9 +740,8 @@ namespace DirectoryHelper.ImportManager
                         if (!String.IsNullOrEmpty(internalFaxNumber))
                             numbers.InternalFaxNumber = internalFaxNumber;
 
-                        // Hashtable.Add throws on a duplicate name; the catch below then tries the
-                        // same Add again.
-                        userNumbersTable.Add(userEntry.Name, numbers);
+                        // Replaces the numbers a name may still hold from an earlier run.
+                        userNumbersTable[userEntry.Name] = numbers;
                     }
                     else
                     {
@@ -758,7 +758,7 @@ namespace DirectoryHelper.ImportManager
                         "", "",
                         userDefaultValues);
 
-                    userNumbersTable.Add(userEntry.Name, numbers);
+                    userNumbersTable[userEntry.Name] = numbers;
                     ClassTrace.TraceWarning(string.Format("User {0} caused error {1}.", userName, e));
                 }
             }
@@ -1108,7 +1108,7 @@ namespace DirectoryHelper.ImportManager
 
         public void ClearExistingUserList()
         {
-            ExisitingUsers.Clear();
+            existingUsersEnum.Clear();
         }
         
 
@@ -1187,6 +1187,7 @@ namespace DirectoryHelper.ImportManager
             RichTextBoxPrintCtrl richTextBox = new RichTextBoxPrintCtrl();
             richTextBox.Rtf = settings.EMailTemplate;
             string welcomeMessage = richTextBox.Text;
+            richTextBox.Dispose();
             welcomeMessage = welcomeMessage.Replace("<UserName>", userEntry.Name);
             welcomeMessage = welcomeMessage.Replace("<LanPhonePin>", userEntry.LanPhonePin);
             welcomeMessage = welcomeMessage.Replace("<PublicNumber>", publicNumber);
