@@ -106,10 +106,10 @@ public class DirectoryHelperMailTests : IDisposable
         Assert.Equal(2, mails.Count);
         for (int i = 1; i <= 2; i++)
         {
-            UserEntry user = TestServer.User("New00" + i);
+            UserEntry user = TestServer.User("New" + i);
             string mail = mails.Single(m => m.Contains("RCPT TO:<new" + i + "@example.com>"));
             Assert.Contains("MAIL FROM:<pbx@example.com>", mail);
-            Assert.Contains("Hello New00" + i + ",", mail);
+            Assert.Contains("Hello New" + i + ",", mail);
             Assert.Contains("Internal number: " + (249 + i), mail);
             Assert.Contains("Public number: +4930123" + (249 + i), mail);
             Assert.Contains("Phone PIN: " + user.LanPhonePin, mail);
@@ -126,9 +126,9 @@ public class DirectoryHelperMailTests : IDisposable
         manager.emailNotification = true;
 
         Assert.Equal(new[] { false }, Import(1, true));
-        Assert.Null(TestServer.User("New001"));
+        Assert.Null(TestServer.User("New1"));
         Assert.Empty(manager.SuccessfullyImportedUserEntries);
-        Assert.Equal("New001", manager.NewUserList.Single().Name);
+        Assert.Equal("New1", manager.NewUserList.Single().Name);
     }
 
     [Fact]
@@ -139,7 +139,7 @@ public class DirectoryHelperMailTests : IDisposable
         manager.UserDefaultValues.CopyCallRoutingsAndAnnouncements = true;
         Assert.Equal(new[] { true }, Import(1, false));
 
-        UserEntry alice = TestServer.User("Alice Miller"), user = TestServer.User("New001");
+        UserEntry alice = TestServer.User("Alice Miller"), user = TestServer.User("New1");
         Assert.Equal(20, user.FwdOnNoAnswerTimeout);
         Assert.Equal(alice.GetUserConfigData(), user.GetUserConfigData());
         Assert.Equal("Alice greeting.wav", user.VoiceMailFile);

@@ -37,7 +37,7 @@ public class DirectoryHelperTests : IDisposable
         File.Delete(store);
     }
 
-    // Queues count users Test001.. with the numbers +4930123250.. (internal 250..).
+    // Queues count users Test1.. with the numbers +4930123250.. (internal 250..).
     void Generate(int count, string emailPrefix = null)
     {
         UserGenerationTemplate template = manager.UserGenerationTemplate;
@@ -68,10 +68,10 @@ public class DirectoryHelperTests : IDisposable
     public void GeneratedTestUsersAreQueuedWithNumbersAndPins()
     {
         Generate(3);
-        Assert.Equal(new[] { "Test001", "Test002", "Test003" }, manager.NewUserList.Cast<UserEntry>().Select(u => u.Name));
+        Assert.Equal(new[] { "Test1", "Test2", "Test3" }, manager.NewUserList.Cast<UserEntry>().Select(u => u.Name));
         for (int i = 0; i < 3; i++)
         {
-            UserNumbers numbers = manager.getUserNumbers("Test00" + (i + 1));
+            UserNumbers numbers = manager.getUserNumbers("Test" + (i + 1));
             Assert.Equal("+4930123" + (250 + i), numbers.PublicNumber);
             Assert.Equal((250 + i).ToString(), numbers.InternalNumber);
             Assert.Equal(numbers.InternalNumber, manager.NewUserList[i].LanPhonePin);
@@ -82,17 +82,17 @@ public class DirectoryHelperTests : IDisposable
     public void ImportedTestUsersLandOnTheServerWithTheirNumbers()
     {
         Generate(3);
-        Assert.Equal(new[] { "Test001", "Test002", "Test003" }, Import());
+        Assert.Equal(new[] { "Test1", "Test2", "Test3" }, Import());
         for (int i = 0; i < 3; i++)
         {
-            UserEntry user = TestServer.User("Test00" + (i + 1));
+            UserEntry user = TestServer.User("Test" + (i + 1));
             InternalNumberEntry number = user.InternalNumberEntryCollection.Cast<InternalNumberEntry>().Single();
             Assert.Equal((250 + i).ToString(), number.Number);
             Assert.Equal("+4930123" + (250 + i), number.PublicNumberEntryCollection.Cast<PublicNumberEntry>().Single().Number);
             Assert.Equal(number.Number, user.LanPhonePin);
             Assert.Equal(1, user.MembershipEntryCollection.Cast<MembershipEntry>().Single().GroupID);
         }
-        Assert.Contains("Test003", manager.GenerateReport());
+        Assert.Contains("Test3", manager.GenerateReport());
     }
 
     [Fact]
@@ -116,10 +116,10 @@ public class DirectoryHelperTests : IDisposable
             grid.EditingControl.Text = "Tina Test";
             grid.EndEdit();
             ((Button)w.Controls.Find("buttonNext", true)[0]).PerformClick();
-            Assert.Equal(new[] { "Test001: Imported succesfully", "Tina Test: Imported succesfully" }, ((ListBox)import.Controls.Find("listBoxMessages", true)[0]).Items.Cast<string>());
+            Assert.Equal(new[] { "Test1: Imported succesfully", "Tina Test: Imported succesfully" }, ((ListBox)import.Controls.Find("listBoxMessages", true)[0]).Items.Cast<string>());
         }
-        Assert.Null(TestServer.User("Test002"));
-        Assert.Equal("250", TestServer.User("Test001").InternalNumberEntryCollection.Cast<InternalNumberEntry>().Single().Number);
+        Assert.Null(TestServer.User("Test2"));
+        Assert.Equal("250", TestServer.User("Test1").InternalNumberEntryCollection.Cast<InternalNumberEntry>().Single().Number);
         Assert.Equal("252", TestServer.User("Tina Test").InternalNumberEntryCollection.Cast<InternalNumberEntry>().Single().Number);
         Assert.Contains("Tina Test", manager.GenerateReport());
     }
@@ -202,7 +202,7 @@ public class DirectoryHelperTests : IDisposable
         }
         Assert.Equal(new[] { "User Import Error", "User Import Error" }, captions);
         Assert.Empty(manager.NewUserList);
-        Assert.Null(TestServer.User("Test001"));
+        Assert.Null(TestServer.User("Test1"));
     }
 
     [Fact]
@@ -242,7 +242,7 @@ public class DirectoryHelperTests : IDisposable
         Generate(1);
         Import();
         Generate(2);
-        Assert.Equal(new[] { "Test002" }, manager.NewUserList.Cast<UserEntry>().Select(u => u.Name));
+        Assert.Equal(new[] { "Test2" }, manager.NewUserList.Cast<UserEntry>().Select(u => u.Name));
     }
 
     [Fact]
@@ -252,10 +252,10 @@ public class DirectoryHelperTests : IDisposable
         manager.NewUserList[0].EMailAddr = "user 1 at example.com";
         string[] result = Import();
         Assert.Equal("The e-mail address is not valid.", result[0]);
-        Assert.Equal("Test002", result[1]);
-        Assert.Null(TestServer.User("Test001"));
-        Assert.Equal("user2@example.com", TestServer.User("Test002").EMailAddr);
-        Assert.Equal(new[] { "Test001" }, manager.NewUserList.Cast<UserEntry>().Select(u => u.Name));
+        Assert.Equal("Test2", result[1]);
+        Assert.Null(TestServer.User("Test1"));
+        Assert.Equal("user2@example.com", TestServer.User("Test2").EMailAddr);
+        Assert.Equal(new[] { "Test1" }, manager.NewUserList.Cast<UserEntry>().Select(u => u.Name));
     }
 
     [Fact]

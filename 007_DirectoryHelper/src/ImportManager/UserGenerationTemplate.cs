@@ -50,10 +50,10 @@ namespace DirectoryHelper.ImportManager
             int MaxUserNumber = importManager.ExisitingUsers.Count + NumberNewUsers;   
 
             //identify the number of digits of this MaxUserNumber, eg (999) has 3 digits.
-            string inNumberFormat = "d3";
+            string inNumberFormat = "d1";
             // Picks the zero-pad width from the total of existing users plus new users. Example:
             // 40 existing and 80 new gives 120, so "d3" and names like "User007". Totals of 9 or
-            // fewer keep "d3".
+            // fewer get "d1".
             if ( MaxUserNumber > 9)
             {
                 inNumberFormat = "d2";
