@@ -50,6 +50,8 @@ namespace SWConfigDataClientLib.Proxies.Files
 
         internal FilesFacade(LibManager lib) { this.lib = lib; }
 
+        public void FreeForReuse() { }
+
         public FileListPrimaryCollection GetAllFiles()
         {
             return Find(f => true);

@@ -958,6 +958,7 @@ namespace DirectoryHelper.ImportManager
                                 true
                             );
                         }
+                        filesFacade.FreeForReuse();
                         if (!m_DefaultUser.IsVoiceMailFileNull)
                             userEntry.VoiceMailFile = m_DefaultUser.VoiceMailFile;
                     }
