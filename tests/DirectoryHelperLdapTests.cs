@@ -34,7 +34,7 @@ public class DirectoryHelperLdapTests : IDisposable
         UserDirectoryImportTemplate t = m.UserDirectoryImportTemplate;
         t.RootEntry = new DirectoryEntry(path);
         t.UserNameTemplate = names;
-        t.importPublicNumber = t.importFaxNumber = t.importMobileNumber = t.importEmailAddress = t.importComment = t.importNTAccount = true;
+        t.importFaxNumber = t.importMobileNumber = t.importEmailAddress = t.importComment = t.importNTAccount = true;
         t.importPublicNumber = phone;
         m.ImportOnlyUsersWithPhoneNumber = onlyWithPhone;
         m.UserDefaultValues.importPublic = t.importPublicNumber;

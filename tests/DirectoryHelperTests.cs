@@ -115,7 +115,7 @@ public class DirectoryHelperTests : IDisposable
             grid.BeginEdit(true);
             grid.EditingControl.Text = "Tina Test";
             grid.EndEdit();
-            ((Button)w.Controls.Find("buttonNext", true)[0]).PerformClick();
+            Click(w, "buttonNext");
             Assert.Equal(new[] { "Test1: Imported succesfully", "Tina Test: Imported succesfully" }, ((ListBox)import.Controls.Find("listBoxMessages", true)[0]).Items.Cast<string>());
         }
         Assert.Null(TestServer.User("Test2"));
